@@ -1,0 +1,8 @@
+using System;
+
+namespace LIC{
+	public class CLICException : Exception{
+		public CLICException(string inStd) : base(inStd){
+		}
+	}
+}
