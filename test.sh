@@ -12,7 +12,7 @@ if ! dotnet build LeafThrough.sln -nologo -v q; then
 fi
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 runner="$packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/Tests.dll -noshadow -parallel none -xml "$results"
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" bin/*Tests.dll -noshadow -parallel none -xml "$results"
 rc=$?
 if [ ! -f "$results" ]; then
 	echo "0 passed, 1 failed"
