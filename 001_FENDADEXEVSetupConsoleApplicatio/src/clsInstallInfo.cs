@@ -55,7 +55,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 
             try
             {
-                FENDADEX.Foundation.Install fendadexInst = new FENDADEX.Foundation.Install("FENDADEX.CO");
+                FENDADEX.Foundation.Install.Install fendadexInst = new FENDADEX.Foundation.Install.Install("FENDADEX.CO");
                 //C++プロジェクト「seturip」との整合性をとるため、分類を指定せず製品を取得する
                 List<FENDADEX.Foundation.Install.製品情報> infos = fendadexInst.GetProducts();
                 isExist = (infos.Count > 0 ? true : false);
