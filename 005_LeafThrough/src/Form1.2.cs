@@ -18,7 +18,6 @@ using LeafThrough.LibraryManagerSetting;
 
 using LeafThrough.Thumbnail;
 using StartSetup;
-using LeafThrough.Clipboard;
 using LeafThrough.Bookmark;
 using LeafThrough.Pageturner;
 using Handshake;
@@ -477,7 +476,7 @@ namespace LeafThrough
 
                 SetUpPreviewServerList();
 
-                this.fastMultiViewerControl1.setIsLoupeSW(this.startSetup.getIsLoupeSW());
+                this.fastMultiViewerControl1.setIsLoupeSW(startSetup.getIsLoupeSW());
 
                 SetSelectedMark();
             }
@@ -549,7 +548,7 @@ namespace LeafThrough
                     startUpDialog = true;
                 }
 
-                if (this.startSetup != null && this.startSetup.UpDate())
+                if (startSetup != null && startSetup.UpDate())
                 {
                     SetUpParamsFromStartSetupParams();
                 }
@@ -731,13 +730,13 @@ namespace LeafThrough
                 }
 
                 // スライダーのゲージが伸びないので、テキストでページ番号を表示.
-                if (this.jumpPageSlider != null)
+                if (jumpPageSlider != null)
                 {
                     jumpPageSlider.Update();
                 }
                 // アクティブオブジェクトを取得してページ番号を取得.
                 DSXObject activeObj = fastMultiViewerControl1.getZoomObject();
-                if ( activeObj != null && this.jumpPageSlider == null)
+                if ( activeObj != null && jumpPageSlider == null)
                 {
                     string pageString = fastMultiViewerControl1.GetPageExpressionString(activeObj);
                     if (pageString == null || pageString.Length == 0 )

@@ -798,7 +798,7 @@ namespace LeafThrough
 		private void favoriteContextMenu_Opening(object sender, CancelEventArgs e)
 		{
 			// お気に入りトップのところでは削除禁止
-			if (this.NowSelectedNode.FullPath.CompareTo(rm.GetString("FAVORITE")) == 0)
+			if (NowSelectedNode.FullPath.CompareTo(rm.GetString("FAVORITE")) == 0)
 			{
 				this.DelFavoriteDir_Menu.Enabled = false;
 				this.RenameFavoriteDir_Menu.Enabled = false;
@@ -836,10 +836,10 @@ namespace LeafThrough
 		private void DelFavoriteDir_Menu_Click(object sender, System.EventArgs e)
 		{
 			try{
-				string DirName = this.NowSelectedNode.Text;
+				string DirName = NowSelectedNode.Text;
 				if (bookmark.delFavoriteSubDir(DirName))
 				{
-					this.treeView1.Nodes.Remove(this.NowSelectedNode);
+					this.treeView1.Nodes.Remove(NowSelectedNode);
 					this.treeView1.Refresh();
 					this.treeView1.SelectedNode = this.favoriteNode;
 					this.treeView1.Select();
@@ -875,13 +875,13 @@ namespace LeafThrough
 				{
 					List<string> fileList = null;
 
-					if (this.NowSelectedNode.FullPath.CompareTo(rm.GetString("FAVORITE")) == 0)
+					if (NowSelectedNode.FullPath.CompareTo(rm.GetString("FAVORITE")) == 0)
 					{
                         fileList = bookmark.getFavoriteTopDirInfo().mFavoriteFileList;
 					}
 					else
 					{
-						LeafThrough.Bookmark.Bookmark.FavoriteDirInfo dirInfo = bookmark.getTargetFavoriteSubDirInfo(this.NowSelectedNode.Text);
+						LeafThrough.Bookmark.Bookmark.FavoriteDirInfo dirInfo = bookmark.getTargetFavoriteSubDirInfo(NowSelectedNode.Text);
 						fileList = dirInfo.mFavoriteFileList;
 					}
 					// フォルダであれば中に含まれるファイルに展開してよいかを聞き、できないのであれば終了する

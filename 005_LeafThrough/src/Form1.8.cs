@@ -120,13 +120,15 @@ namespace LeafThrough
         public enum DispSelect
         {
             FastMultiViewer,
-            ListViewer
+            ListViewer,
+            PageViewer = FastMultiViewer
         };
 
         public enum LicenseType
         {
             EvaluationVersion,
-            RightVersion
+            RightVersion,
+            DemoVersion
         }
 
         private enum ThreadFuncName

@@ -104,10 +104,18 @@ namespace StartSetup
 		private const string	BATCH_PARAMS				= "**BATCH_PARAMS:";
 		private const string	LOG_TYPE					= "**LOG_TYPE:";
 
-		public enum BootType { StandAlone, Viewer, Server ,ContentsViewer, FreeViewer, ContentsViewerLTB };
+		public enum BootType { StandAlone, Viewer, Server ,ContentsViewer, FreeViewer, ContentsViewerLTB,
+			NONE, MODELESS, FROM_WS, SnapShotWiz, LTScreenGet, IndexView, FROMLTB, FROMLTWEB,
+			LeafThrough = StandAlone, BOOT_TYPE_FULL_STANDALONE = StandAlone, STANDALONE = StandAlone,
+			LeafThroughViewer = Viewer, BOOT_TYPE_VIEWER = Viewer,
+			BOOT_TYPE_SERVER = Server, LeafThroughViewerCallByServer = Server,
+			LeafThroughViewerCV = ContentsViewer, BOOT_TYPE_CV_CORE_FUNCTION_ONLY = ContentsViewer,
+			LeafThroughReader = FreeViewer, BOOT_TYPE_FREE_VIEWER = FreeViewer, FROMINTRANET = FreeViewer,
+			LeafThroughViewerLTB = ContentsViewerLTB, BOOT_TYPE_LTB = ContentsViewerLTB, SEARCHLTB = ContentsViewerLTB };
 		public enum LogType{ File, System };
 		private BootType		BootTypeCheck = BootType.StandAlone;
-		public enum RenderingMode{JAWSRIP, JAWSRIP_InvisibleTransparent, PDFXChange, PDFXChangeView, QuickPDF};
+		public enum RenderingMode{JAWSRIP, JAWSRIP_InvisibleTransparent, PDFXChange, PDFXChangeView, QuickPDF,
+			Standard = JAWSRIP, AsIs = JAWSRIP_InvisibleTransparent, Original = PDFXChange, PDFium = QuickPDF};
 		public enum FileSystemWatchMode{FileSystemWatcher,SearchDirectory};
 		public enum SearchByXpsPreviewMode{ None, DwgDwf };
 

@@ -456,9 +456,9 @@ namespace LeafThrough.SearchByKeyword
 		private string addSearchFileTypeRestrictionByPlugins(string inWhereRestriction)
 		{
 			string retStr = inWhereRestriction;
-			LeafThroughPlugIn.Preview.CreatePreviewPluginsSetup();
+			LeafThrough.Preview.CreatePreviewPluginsSetup();
 			int num = 1;
-			foreach (LeafThroughPlugIn.Preview.CreatePreviewPlugIn plugIn in LeafThroughPlugIn.Preview.createPreviewPlugIns)
+			foreach (LeafThrough.Preview.CreatePreviewPlugIn plugIn in LeafThrough.Preview.createPreviewPlugIns)
 			{
 				if (mSearchSettingInfo.SearchFileTypeList.Contains("XXX" + num))
 				{
