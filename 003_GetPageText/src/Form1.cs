@@ -21,7 +21,7 @@ namespace GetPageText
         {
             InitializeComponent();
 
-            string exitCodeFileName = Process.GetCurrentProcess().MainModule.FileName + ".exitCode";
+            string exitCodeFileName = Application.ExecutablePath + ".exitCode";
 
             if (Environment.GetCommandLineArgs().Length == 4)
             {
