@@ -86,6 +86,7 @@ namespace LTService
                 = new Thread(ThreadStopWatchingTask);
             threadInstance.IsBackground = true;
             threadInstance.Start();
+            threadInstance.Join();
             RequestAdditionalTime(2000);
 
             EventLog.WriteEntry(string.Format

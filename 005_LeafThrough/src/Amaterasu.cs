@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 namespace LeafThrough
 {
@@ -14,10 +15,22 @@ namespace LeafThrough
 
         /// <summary>
         /// Amaterasuのフォルダか判定
+        /// (Amaterasu文書対応が有効で、ページ画像を直接持つフォルダ。閲覧プログラム liview に -image で渡す)
         /// </summary>
         public static bool IsAmaterasFolder(string path)
         {
-            throw new NotImplementedException("viewer: IsAmaterasFolder");
+            if (!supportAmaterasu || String.IsNullOrEmpty(path) || !Directory.Exists(path))
+            {
+                return false;
+            }
+            foreach (string file in Directory.GetFiles(path))
+            {
+                if (Preview.GetFileTypeRaw(file) == Preview.FileType.FT_Image)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }

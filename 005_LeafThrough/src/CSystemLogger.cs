@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 
 namespace LeafThrough
@@ -22,7 +23,15 @@ namespace LeafThrough
         private static readonly object lockObj = new object();
 
         /// <summary>
-        /// ログファイル(テンポラリフォルダ)に１行書き込む
+        /// ログの書き先(設定 LOG_TYPE: File = テンポラリフォルダのログファイル、System = イベントログ)
+        /// </summary>
+        public static StartSetup.StartSetupParam.LogType LogType = StartSetup.StartSetupParam.LogType.File;
+
+        /// <summary>イベントログのソース名</summary>
+        private const string EVENT_SOURCE = "LeafThrough";
+
+        /// <summary>
+        /// ログを１行書き込む(LogType の書き先へ)
         /// </summary>
         /// <param name="tag">ログの種別</param>
         /// <param name="place">発生場所</param>
@@ -34,6 +43,11 @@ namespace LeafThrough
             {
                 try
                 {
+                    if (LogType == StartSetup.StartSetupParam.LogType.System)
+                    {
+                        EventLog.WriteEntry(EVENT_SOURCE, tag + "\t" + place + "\t" + message, tag == loggingTag.SYSTEM ? EventLogEntryType.Information : EventLogEntryType.Warning);
+                        return;
+                    }
                     File.AppendAllText(Path.Combine(Path.GetTempPath(), "LeafThroughSystemLog.txt"), line);
                 }
                 catch

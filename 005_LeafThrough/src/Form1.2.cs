@@ -195,7 +195,7 @@ namespace LeafThrough
                 List<string> mapList = readContainer.GetClikableMapFileList();
                 if (mapList != null)
                 {
-                    string processName1 = Path.GetFileNameWithoutExtension(Process.GetCurrentProcess().MainModule.FileName);
+                    string processName1 = Path.GetFileNameWithoutExtension(Application.ExecutablePath);
                     if (processName1 == "LeafThroughFV")
                     {
                         toolStripButtonLink.Visible = true;

@@ -742,7 +742,7 @@ namespace LeafThrough
                 {
                     // 再起動
                     Process procRestart = new Process();
-                    procRestart.StartInfo.FileName = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
+                    procRestart.StartInfo.FileName = Application.ExecutablePath;
                     procRestart.Start();
 
                     // システム終了

@@ -129,7 +129,8 @@ namespace LeafThrough
 				}else{
 				
 					di = new DirectoryInfo(inPath);
-					node = di.FullName.Split(new Char[] { '\\' });					
+					node = di.FullName.Split(new Char[] { '\\', Path.DirectorySeparatorChar });
+					if (di.Root.Name.Length == 1) node[0] = di.Root.Name; // ルート "/" (Linux) をドライブとして扱う
 				}
 
 				int i = 0;
@@ -150,7 +151,7 @@ namespace LeafThrough
 							}else{
 								foreach (TreeNode dnDrive in dnMyDrives.Nodes)
 								{
-									string displayName = Win32.GetDisplayName(di.Root.ToString().Substring(0, 3).ToUpper());
+									string displayName = Win32.GetDisplayName(di.Root.ToString().Substring(0, Math.Min(3, di.Root.ToString().Length)).ToUpper());
 									
 									if (dnDrive.Text.ToUpper().CompareTo(displayName.ToUpper()) == 0)
 									{
@@ -267,7 +268,7 @@ namespace LeafThrough
 			TreeNode node = new TreeNode(inKeyword);
 			node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
 			node.ImageIndex = (int)iconImage.directory;
-			treeView1.SelectedNode = node;
+			// ツリーに入る前のノードは選ばない (Mono はその場で AfterSelect を呼び、ツリーに無いノードで失敗する)
 			
             AddNode(dekTopSearch.Nodes, node);
 			treeView1.EndUpdate();
@@ -309,7 +310,7 @@ namespace LeafThrough
 					TreeNode node = new TreeNode(inKeyword);
 					node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
 					node.ImageIndex = (int)iconImage.directory;
-					treeView1.SelectedNode = node;
+					// ツリーに入る前のノードは選ばない (Mono はその場で AfterSelect を呼び、ツリーに無いノードで失敗する)
 
 					AddNode(info.mServerSearchNode.Nodes, node);
 					treeView1.EndUpdate();
@@ -839,7 +840,7 @@ namespace LeafThrough
 				string DirName = NowSelectedNode.Text;
 				if (bookmark.delFavoriteSubDir(DirName))
 				{
-					this.treeView1.Nodes.Remove(NowSelectedNode);
+					NowSelectedNode.Remove(); // Mono の TreeView.Nodes.Remove はトップのノードしか外さない
 					this.treeView1.Refresh();
 					this.treeView1.SelectedNode = this.favoriteNode;
 					this.treeView1.Select();

@@ -1115,7 +1115,7 @@ namespace LeafThrough
                     }
                 }
 
-                if (Clipboard.ContainsFileDropList() == true && Clipboard.GetFileDropList().Count > 0)
+                if (Clipboard.ContainsFileDropList() == true && ((string[])Clipboard.GetData(DataFormats.FileDrop)).Length > 0)
                 {
                     if ((IsWebDAVFolderSelected() == false) && NowSelectedNode != null)
                     {

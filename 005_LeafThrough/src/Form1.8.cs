@@ -517,13 +517,13 @@ namespace LeafThrough
             {
                 if (Directory.Exists(currentFolder))
                 {
-                    System.Collections.Specialized.StringCollection pasteFmDrops = Clipboard.GetFileDropList();
+                    string[] pasteFmDrops = (string[])Clipboard.GetData(DataFormats.FileDrop); // Mono の GetFileDropList は string[] を読めない
 
                     foreach (string filename in pasteFmDrops)
                     {
                         try
                         {
-                            string destPathName = currentFolder + "\\" + Path.GetFileName(filename);
+                            string destPathName = currentFolder + Path.DirectorySeparatorChar + Path.GetFileName(filename);
 
                             //貼り付け先に同じ名前だったら重複しないパスを作成
                             if (filename.CompareTo(destPathName) == 0)
@@ -535,7 +535,7 @@ namespace LeafThrough
                                 {
                                     cnt++;
                                     //重複回避処理
-                                    NewdestPathName = currentFolder + "\\" +
+                                    NewdestPathName = currentFolder + Path.DirectorySeparatorChar +
                                                         Path.GetFileNameWithoutExtension(filename) + "(" + cnt + ")" +
                                                         Path.GetExtension(filename);
                                 } while (System.IO.File.Exists(NewdestPathName));

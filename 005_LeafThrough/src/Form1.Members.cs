@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Resources;
 using System.Threading;
 using System.Windows.Forms;
@@ -73,6 +74,11 @@ namespace LeafThrough
         private bool debugMode = false;
         private bool mIsRenameAndMove = false;
         private string demoFile = null;
+        // -demo の手順、今の手順 (-1 = まだ)、その表示時間と経過時間 (ミリ秒)
+        private List<string> mDemoSteps = null;
+        private int mDemoStep = -1;
+        private int mDemoWait = 0;
+        private int mDemoElapsed = 0;
         private string mainWindowTitle = null;
         private string showMessage = null;
         private string fontName = Control.DefaultFont.Name;
@@ -136,29 +142,256 @@ namespace LeafThrough
 
         #region ツリービュー
 
+        /// <summary>
+        /// フォルダツリーを作る。デスクトップ (利用者のデスクトップフォルダ) の下にマイコンピュータと
+        /// そのドライブ、デスクトップのフォルダ。並んでお気に入り、設定で有効なノード (インターネット、
+        /// Outlook、Notes、WebDAV)、起動引数で指定されたファイル (-f/-sf) のノード。
+        /// </summary>
         private void InitializeTreeView()
         {
-            throw new NotImplementedException("tree: InitializeTreeView");
+            treeView1.BeginUpdate();
+            treeView1.Nodes.Clear();
+
+            desktopNode = new TreeNode(rm.GetString("DESKTOP"));
+            desktopNode.Tag = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+            desktopNode.ImageIndex = (int)iconImage.directory;
+            desktopNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+            treeView1.Nodes.Add(desktopNode);
+
+            dnMyDrives = new TreeNode(rm.GetString("MY_COMPUTER"));
+            dnMyDrives.ImageIndex = (int)iconImage.directory;
+            dnMyDrives.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+            desktopNode.Nodes.Add(dnMyDrives);
+            AddDrivers(dnMyDrives);
+            AddDirectories(desktopNode);
+
+            favoriteNode = new TreeNode(rm.GetString("FAVORITE"));
+            favoriteNode.ImageIndex = (int)ImageIndex.OPEN_FOLDER_MARK;
+            favoriteNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+            treeView1.Nodes.Add(favoriteNode);
+
+            if (startSetup.getIsEnableWeb())
+            {
+                internet.ImageIndex = (int)iconImage.directory;
+                internet.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                treeView1.Nodes.Add(internet);
+            }
+
+            if (specialFilesList != null && specialFilesList.Count > 0 && specialFilesList[0].filePath != null)
+            {
+                specialFiles = new TreeNode(Path.GetFileName(specialFilesList[0].filePath));
+                specialFiles.ImageIndex = (int)iconImage.directory;
+                specialFiles.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                treeView1.Nodes.Add(specialFiles);
+                // 起動時はフォルダでなく、指定されたファイル (-f, -sf, .ltf) を表示する
+                treeView1.SelectedNode = specialFiles;
+                mIsOpenScreenPageFlag = false;
+            }
+            else if (doDownloadLtfArgs != null)
+            {
+                // http の .ltf は表示されたとき (Form1_Shown) に読んで表示する
+                mIsOpenScreenPageFlag = false;
+            }
+            treeView1.EndUpdate();
+
+            if (startSetup.getIsEnableOutlook())
+            {
+                DrawOutlookNode();
+            }
+            if (startSetup.getIsEnableNotes())
+            {
+                DrawNotesNode();
+            }
+            if (startSetup.getIsEnableWebDAV())
+            {
+                DrawWebDAVServerNode();
+            }
+
+            desktopNode.Expand();
         }
 
+        /// <summary>
+        /// ノードが選ばれた: 履歴に入れ、ノードの種類に応じてファイルを表示する。
+        /// フォルダはその下のフォルダを読んで開き、ファイルの一覧はスレッド (SetFolderFiles) で取得する。
+        /// </summary>
         private void AfterSelect(TreeNode node)
         {
-            throw new NotImplementedException("tree: AfterSelect");
+            if (node == null)
+            {
+                return;
+            }
+            NowSelectedNode = node;
+            currentNode = node;
+
+            // 戻る/進むで選ばれたノードは履歴の最後にある。それ以外の選択は進む履歴を消す
+            if (nodeHistory.Count == 0 || nodeHistory[nodeHistory.Count - 1] != node)
+            {
+                nodeHistory.Add(node);
+                nodeBackHistory.Clear();
+            }
+
+            if (node == internet || node.Parent == internet)
+            {
+                webBrowserOn(node);
+                return;
+            }
+            webBrowserOff();
+            toolStripLabelSearchResult.Text = "";
+
+            if (node == specialFiles)
+            {
+                ShowSpecialFiles();
+                return;
+            }
+
+            // お気に入り
+            if (node == favoriteNode || node.Parent == favoriteNode)
+            {
+                CancelThreadFunc();
+                LastSetFolderFiles = null;
+                if (bookmark != null)
+                {
+                    Bookmark.Bookmark.FavoriteDirInfo info = (node == favoriteNode)
+                        ? bookmark.getFavoriteTopDirInfo() : bookmark.getTargetFavoriteSubDirInfo(node.Text);
+                    if (info != null)
+                    {
+                        SetFilesToViewer(new List<string>(info.mFavoriteFileList), createPreviewFlag, false, null);
+                    }
+                }
+                return;
+            }
+
+            // デスクトップ検索・サーバ検索の結果
+            if (node == dekTopSearch || node == deskTopServerSearch || node.Parent == deskTopServerSearch)
+            {
+                CancelThreadFunc();
+                LastSetFolderFiles = null;
+                SetFilesToViewer(new List<string>(), false, false, null);
+                return;
+            }
+            if (node.Parent == dekTopSearch || (node.Parent != null && node.Parent.Parent == deskTopServerSearch))
+            {
+                CancelThreadFunc();
+                LastSetFolderFiles = node.Text;
+                string place = (node.Parent == dekTopSearch) ? rm.GetString(DIRSEARCH_LOCAL) : node.Parent.Text;
+                List<string> results = (mSearchByKeyword == null) ? null : mSearchByKeyword.getPreviousSearchResult(node.Text, place);
+                SetFilesToViewer(results ?? new List<string>(), createPreviewFlag, false, node.Text);
+                return;
+            }
+
+            // マイコンピュータ: ドライブの一覧
+            if (node == dnMyDrives)
+            {
+                CancelThreadFunc();
+                LastSetFolderFiles = null;
+                AddDrivers(node);
+                List<string> drives = new List<string>();
+                foreach (TreeNode drive in node.Nodes)
+                {
+                    drives.Add((string)drive.Tag);
+                }
+                SetFilesToViewer(drives, false, false, null);
+                node.Expand();
+                return;
+            }
+
+            // フォルダ (Tag にパス)。WebDAV・Notes・Outlook のノードはパスの頭でスレッドが見分ける
+            string path = node.Tag as string;
+            if (path == null || path.StartsWith("Notes|"))
+            {
+                path = node.FullPath;
+            }
+            else
+            {
+                AddDirectories(node);
+                node.Expand();
+            }
+            SetFolderFiles(path);
         }
 
+        /// <summary>
+        /// ノードを加える。同じ名前のノードがあればそれを返す
+        /// </summary>
         private TreeNode AddNode(TreeNodeCollection nodes, TreeNode node)
         {
-            throw new NotImplementedException("tree: AddNode");
+            foreach (TreeNode exist in nodes)
+            {
+                if (exist.Text == node.Text)
+                {
+                    return exist;
+                }
+            }
+            nodes.Add(node);
+            return node;
         }
 
+        /// <summary>
+        /// ドライブ (Linux では / とマウントされたファイルシステム) のノードを加える。
+        /// ノード名はシェルの表示名、Tag はルートのパス
+        /// </summary>
         private void AddDrivers(TreeNode node)
         {
-            throw new NotImplementedException("tree: AddDrivers");
+            if (node == null)
+            {
+                return;
+            }
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
+            {
+                if (drive.DriveType == DriveType.Ram || drive.DriveType == DriveType.Unknown || drive.DriveType == DriveType.NoRootDirectory)
+                {
+                    continue;
+                }
+                string name = null;
+                try
+                {
+                    name = Win32.GetDisplayName(drive.Name);
+                }
+                catch (Exception)
+                {
+                }
+                if (String.IsNullOrEmpty(name))
+                {
+                    name = drive.Name;
+                }
+                TreeNode driveNode = new TreeNode(name);
+                driveNode.Tag = drive.Name;
+                driveNode.ImageIndex = (int)iconImage.directory;
+                driveNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                AddNode(node.Nodes, driveNode);
+            }
         }
 
+        /// <summary>
+        /// フォルダのノードにその下のフォルダのノードを加える (隠しフォルダを除く、名前順)
+        /// </summary>
         private void AddDirectories(TreeNode node)
         {
-            throw new NotImplementedException("tree: AddDirectories");
+            string path = (node == null) ? null : node.Tag as string;
+            if (path == null || !Directory.Exists(path))
+            {
+                return;
+            }
+            try
+            {
+                DirectoryInfo[] dirs = new DirectoryInfo(path).GetDirectories();
+                Array.Sort(dirs, delegate (DirectoryInfo a, DirectoryInfo b) { return String.Compare(a.Name, b.Name, StringComparison.OrdinalIgnoreCase); });
+                foreach (DirectoryInfo dir in dirs)
+                {
+                    if ((dir.Attributes & (FileAttributes.Hidden | FileAttributes.System)) != 0)
+                    {
+                        continue;
+                    }
+                    TreeNode dirNode = new TreeNode(dir.Name);
+                    dirNode.Tag = dir.FullName;
+                    dirNode.ImageIndex = (int)iconImage.directory;
+                    dirNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                    AddNode(node.Nodes, dirNode);
+                }
+            }
+            catch (Exception)
+            {
+                // 読めないフォルダは開かない
+            }
         }
 
         private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
@@ -166,75 +399,261 @@ namespace LeafThrough
             AfterSelect(e.Node);
         }
 
+        /// <summary>
+        /// ノードが開いた: 子のフォルダの下のフォルダを読む (子に [+] が付く)
+        /// </summary>
         private void treeView1_AfterExpand(object sender, TreeViewEventArgs e)
         {
-            throw new NotImplementedException("tree: treeView1_AfterExpand");
+            treeView1.BeginUpdate();
+            foreach (TreeNode child in e.Node.Nodes)
+            {
+                AddDirectories(child);
+            }
+            treeView1.EndUpdate();
         }
 
+        /// <summary>
+        /// 右クリック: ノードを選び、お気に入り・Notes・WebDAV のノードならそのメニューを出す
+        /// </summary>
         private void treeView1_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
-            throw new NotImplementedException("tree: treeView1_NodeMouseClick");
+            if (e.Button != MouseButtons.Right)
+            {
+                return;
+            }
+            treeView1.SelectedNode = e.Node;
+            ContextMenuStrip menu = null;
+            if (e.Node.FullPath.StartsWith(rm.GetString("FAVORITE")))
+            {
+                menu = favoriteContextMenu;
+            }
+            else if (e.Node.FullPath.StartsWith("Notes"))
+            {
+                menu = notesContextMenuStrip;
+            }
+            else if (WebDAVServerNode.TreeView != null && e.Node == WebDAVServerNode)
+            {
+                SetContextMenuOfWebDAV(ContextMenuOfWebDAVOption.TopNodeClicked);
+                menu = contextMenuStrip1;
+            }
+            else if (WebDAVServerNode.TreeView != null && e.Node.Parent == WebDAVServerNode)
+            {
+                mRequestDeleteServerName = e.Node.Text;
+                SetContextMenuOfWebDAV(ContextMenuOfWebDAVOption.SecondNodeClicked);
+                menu = contextMenuStrip1;
+            }
+            if (menu != null)
+            {
+                menu.Show(treeView1, e.Location);
+            }
         }
 
+        /// <summary>
+        /// Outlook のノードをツリーに出し、メールのフォルダを並べる
+        /// </summary>
         private void DrawOutlookNode()
         {
-            throw new NotImplementedException("Outlook: DrawOutlookNode");
+            if (treeView1.Nodes.Contains(OutlookNode))
+            {
+                return;
+            }
+            OutlookNode.Text = "Outlook";
+            OutlookNode.ImageIndex = (int)iconImage.directory;
+            OutlookNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+            OutlookNode.Nodes.Clear();
+            foreach (string folder in OutlookStandIn.OutlookProfile.GetMailFolders())
+            {
+                TreeNode node = new TreeNode(folder);
+                node.ImageIndex = (int)iconImage.directory;
+                node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                OutlookNode.Nodes.Add(node);
+            }
+            treeView1.Nodes.Add(OutlookNode);
         }
 
         private void RemoveOutlookNode()
         {
-            throw new NotImplementedException("Outlook: RemoveOutlookNode");
+            treeView1.Nodes.Remove(OutlookNode);
         }
 
+        /// <summary>
+        /// Notes のノードをツリーに出し、登録済みのデータベースを並べる
+        /// </summary>
         private void DrawNotesNode()
         {
-            throw new NotImplementedException("Notes: DrawNotesNode");
+            if (!treeView1.Nodes.Contains(NotesNode))
+            {
+                NotesNode.Text = "Notes";
+                NotesNode.ImageIndex = (int)iconImage.directory;
+                NotesNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                treeView1.Nodes.Add(NotesNode);
+            }
+            AddSecondNotesNode();
         }
 
         private void RemoveNotesNode()
         {
-            throw new NotImplementedException("Notes: RemoveNotesNode");
+            treeView1.Nodes.Remove(NotesNode);
         }
 
+        /// <summary>
+        /// Notes のノードの下を設定のデータベース ("サーバ|DB|名前" の並び) で作り直す (Tag: Notes|サーバ|DB)
+        /// </summary>
         private void AddSecondNotesNode()
         {
-            throw new NotImplementedException("Notes: AddSecondNotesNode");
+            if (!treeView1.Nodes.Contains(NotesNode))
+            {
+                return;
+            }
+            NotesNode.Nodes.Clear();
+            string notesFolder = startSetup.getNotesFolder() ?? "";
+            foreach (string item in notesFolder.Split(new char[] { '"' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] param = item.Split('|');
+                if (param.Length < 3)
+                {
+                    continue;
+                }
+                TreeNode node = new TreeNode(param[2]);
+                node.ImageIndex = 11;
+                node.SelectedImageIndex = 12;
+                node.Tag = "Notes|" + param[0] + "|" + param[1];
+                NotesNode.Nodes.Add(node);
+            }
         }
 
+        /// <summary>
+        /// ビューアが返した Notes のフォルダ (&gt;&gt;Notes|サーバ|DB|フォルダ) をツリーのパス (&gt;&gt;Notes\名前\フォルダ) にする
+        /// </summary>
         private string ConvertToNotesFolder(string inFolder)
         {
-            throw new NotImplementedException("Notes: ConvertToNotesFolder");
+            string[] parts = inFolder.Substring(JumpMarker.Length).Split('|');
+            if (parts.Length < 3)
+            {
+                return inFolder;
+            }
+            foreach (TreeNode node in NotesNode.Nodes)
+            {
+                if ((string)node.Tag == "Notes|" + parts[1] + "|" + parts[2])
+                {
+                    return JumpMarker + node.FullPath + (parts.Length > 3 && parts[3].Length > 0 ? "\\" + parts[3] : "");
+                }
+            }
+            return inFolder;
         }
 
+        /// <summary>
+        /// ツリーのパス (Notes\名前\フォルダ) を Notes のパス (Notes|サーバ|DB|フォルダ) にする
+        /// </summary>
         private string ConvertToNotesPath(string inPath)
         {
-            throw new NotImplementedException("Notes: ConvertToNotesPath");
+            string[] parts = inPath.Split(new char[] { '\\' }, 3);
+            if (parts.Length >= 2)
+            {
+                foreach (TreeNode node in NotesNode.Nodes)
+                {
+                    if (node.Text == parts[1])
+                    {
+                        return (string)node.Tag + (parts.Length > 2 ? "|" + parts[2] : "");
+                    }
+                }
+            }
+            return inPath;
         }
 
+        /// <summary>
+        /// WebDAV サーバのノード (TopNodeName) をツリーに出し、登録済みサーバを並べる
+        /// </summary>
         private void DrawWebDAVServerNode()
         {
-            throw new NotImplementedException("WebDAV: DrawWebDAVServerNode");
+            if (!treeView1.Nodes.Contains(WebDAVServerNode))
+            {
+                WebDAVServerNode.Text = TopNodeName;
+                WebDAVServerNode.ImageIndex = (int)iconImage.directory;
+                WebDAVServerNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                treeView1.Nodes.Add(WebDAVServerNode);
+            }
+            AddSecondWebDAVServerNode();
         }
 
         private void RemoveWebDAVServerNode()
         {
-            throw new NotImplementedException("WebDAV: RemoveWebDAVServerNode");
-        }
-
-        private void AddSecondWebDAVServerNode()
-        {
-            throw new NotImplementedException("WebDAV: AddSecondWebDAVServerNode");
+            treeView1.Nodes.Remove(WebDAVServerNode);
         }
 
         /// <summary>
-        /// WebDAV サーバのノードが指すフォルダのファイル一覧を取得する
+        /// WebDAV サーバのノードの下を登録済みサーバ (Tag: CServerUsrAccount) で作り直す
         /// </summary>
-        /// <param name="inNode">WebDAV サーバのノード</param>
+        private void AddSecondWebDAVServerNode()
+        {
+            if (!treeView1.Nodes.Contains(WebDAVServerNode))
+            {
+                return;
+            }
+            WebDAVServerNode.Nodes.Clear();
+            foreach (CServerAdministrateUsrAccount.CServerUsrAccount account in CServerAdministrateUsrAccount.CServerUsrAccount.LoadAll())
+            {
+                TreeNode node = new TreeNode(account.ServerName);
+                node.ImageIndex = (int)iconImage.directory;
+                node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                node.Tag = account;
+                WebDAVServerNode.Nodes.Add(node);
+            }
+        }
+
+        /// <summary>
+        /// WebDAV サーバのノードが指すフォルダのファイル一覧 (URI) を取得する
+        /// </summary>
+        /// <param name="inNode">WebDAV サーバのノード (TopNodeName のノードなら全サーバ)</param>
         /// <param name="inFlag">(呼出し元はいずれも false)</param>
         /// <param name="inSubFolder">サブフォルダも含めるか</param>
         private static List<string> getServerFiles(TreeNode inNode, bool inFlag, bool inSubFolder)
         {
-            throw new NotImplementedException("WebDAV: getServerFiles");
+            List<string> files = new List<string>();
+            List<TreeNode> nodes = new List<TreeNode>();
+            if (inNode.Tag is CServerAdministrateUsrAccount.CServerUsrAccount)
+            {
+                nodes.Add(inNode);
+            }
+            else
+            {
+                foreach (TreeNode node in inNode.Nodes)
+                {
+                    nodes.Add(node);
+                }
+            }
+            foreach (TreeNode node in nodes)
+            {
+                CServerAdministrateUsrAccount.CServerUsrAccount account = node.Tag as CServerAdministrateUsrAccount.CServerUsrAccount;
+                if (account == null)
+                {
+                    continue;
+                }
+                Queue<string> folders = new Queue<string>();
+                folders.Enqueue(account.getServerUri());
+                while (folders.Count > 0 && files.Count < maxFiles && !cancelGetServerFilesFlag)
+                {
+                    try
+                    {
+                        foreach (string item in webmethod.GetList(folders.Dequeue(), account.UserName, account.Password))
+                        {
+                            if (!item.EndsWith("/"))
+                            {
+                                files.Add(item);
+                            }
+                            else if (inSubFolder)
+                            {
+                                folders.Enqueue(item);
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        CSystemLogger.WriteLog(CSystemLogger.loggingTag.WARN, "getServerFiles " + account.getServerUri(), ex.Message);
+                    }
+                }
+            }
+            return files;
         }
 
         /// <summary>
@@ -242,7 +661,8 @@ namespace LeafThrough
         /// </summary>
         public static string GetSearchKeyWordFromNodeText(string inNodeText)
         {
-            throw new NotImplementedException("search: GetSearchKeyWordFromNodeText");
+            int placeStart = GetSearchPlaceStartInNodeText(inNodeText);
+            return placeStart < 0 ? inNodeText : inNodeText.Substring(0, placeStart - 2);
         }
 
         /// <summary>
@@ -250,14 +670,66 @@ namespace LeafThrough
         /// </summary>
         public static string GetSearchPlacePathFromNodeText(string inNodeText)
         {
-            throw new NotImplementedException("search: GetSearchPlacePathFromNodeText");
+            if (inNodeText == null)
+            {
+                return "";  // フォルダでもノードでもない: 検索場所なし (検索ダイアログの「他フォルダ」欄は空のまま)
+            }
+            int placeStart = GetSearchPlaceStartInNodeText(inNodeText);
+            return placeStart < 0 ? inNodeText : inNodeText.Substring(placeStart, inNodeText.Length - 1 - placeStart);
+        }
+
+        /// <summary>
+        /// 検索結果ノードのテキスト "キーワード (検索場所)" の検索場所の開始位置。検索結果ノードでなければ -1。
+        /// 検索場所はローカル・全サーバ検索の表示名か、ドライブ・UNC・絶対パス ("C:\Program Files (x86)" のような
+        /// 括弧付きのフォルダ名は検索結果ノードではない)。
+        /// </summary>
+        private static int GetSearchPlaceStartInNodeText(string inNodeText)
+        {
+            if (inNodeText == null || !inNodeText.EndsWith(")"))
+            {
+                return -1;
+            }
+            for (int i = inNodeText.IndexOf(" ("); i >= 0; i = inNodeText.IndexOf(" (", i + 1))
+            {
+                string place = inNodeText.Substring(i + 2, inNodeText.Length - i - 3);
+                if ((rm != null && (place == rm.GetString(DIRSEARCH_LOCAL) || place == rm.GetString("ALL_SERVER_SEARCH")))
+                    || (place.Length >= 2 && place[1] == ':') || place.StartsWith("\\\\") || place.StartsWith("/"))
+                {
+                    return i + 2;
+                }
+            }
+            return -1;
         }
 
         #endregion
 
+        /// <summary>読み込んだプラグイン (dll のパスとクラス名 → インスタンス)</summary>
+        private Dictionary<string, IPlugIn> mPlugIns = new Dictionary<string, IPlugIn>();
+
+        /// <summary>
+        /// 実行ファイルのフォルダの Plugins にあるプラグインを作り、ホスト (このフォーム) を渡す。
+        /// メニューを開くたびにも呼ばれるので、読み込み済みのものはそのままにして、増えたものだけを作る。
+        /// </summary>
         private void LoadPlugins()
         {
-            throw new NotImplementedException("plug-ins: LoadPlugins");
+            PluginInfo[] plugins = PluginInfo.FindPlugins();
+            // プラグインのフォルダがなければ読むものはない
+            if (plugins == null)
+            {
+                return;
+            }
+            foreach (PluginInfo info in plugins)
+            {
+                string key = info.Location + "|" + info.ClassName;
+                if (!mPlugIns.ContainsKey(key))
+                {
+                    IPlugIn plugIn = info.CreateInstance(this);
+                    if (plugIn != null)
+                    {
+                        mPlugIns.Add(key, plugIn);
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -266,14 +738,94 @@ namespace LeafThrough
         /// <param name="inInterval">タイマー間隔 (ミリ秒)</param>
         private void DoDemoFile(int inInterval)
         {
-            throw new NotImplementedException("demo: DoDemoFile");
+            // -demo の指定がなければ何もしない
+            if (demoFile == null)
+            {
+                return;
+            }
+            // デモファイル: 1 行に 1 手順 "文書かフォルダのパス[TAB 表示する秒数(既定 5)]"。最後まで行ったら最初に戻る
+            if (mDemoSteps == null)
+            {
+                mDemoSteps = new List<string>();
+                try
+                {
+                    System.Text.Encoding encoding = System.Text.Encoding.Default;
+                    if (mLanguageType == "ja")
+                    {
+                        encoding = System.Text.Encoding.GetEncoding("Shift_JIS");
+                    }
+                    foreach (string line in File.ReadAllLines(demoFile, encoding))
+                    {
+                        if (line.Trim().Length > 0)
+                        {
+                            mDemoSteps.Add(line);
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                if (mDemoSteps.Count == 0)
+                {
+                    demoFile = null;
+                    return;
+                }
+            }
+
+            mDemoElapsed += inInterval;
+            if (mDemoStep >= 0 && mDemoElapsed < mDemoWait)
+            {
+                return;
+            }
+            mDemoStep = (mDemoStep + 1) % mDemoSteps.Count;
+            mDemoElapsed = 0;
+            string[] step = mDemoSteps[mDemoStep].Split('\t');
+            double seconds;
+            mDemoWait = (step.Length > 1 && double.TryParse(step[1], out seconds) ? (int)(seconds * 1000) : 5000);
+            string path = step[0].Trim();
+            if (Directory.Exists(path))
+            {
+                MoveToSelectedFolder(JumpMarker + path);
+            }
+            else
+            {
+                SetFilesToViewer(new List<DisplayFile>() { new DisplayFile(path) }, false);
+            }
         }
 
         #region LTサーバのリスト
 
+        /// <summary>
+        /// プレビューサーバのリストからLTサーバのリストを作る。
+        /// 接続チェックが有効なら、新しいサーバに接続を要求し、許可されたかを記録する。
+        /// </summary>
         private void setupLTServersList(List<string> inServerNames)
         {
-            throw new NotImplementedException("LT server: setupLTServersList");
+            if (inServerNames == null)
+            {
+                return;
+            }
+            foreach (string serverName in inServerNames)
+            {
+                if (serverName.Length == 0 || getAlreadyLTServerFromList(serverName) != null)
+                {
+                    continue;
+                }
+                LTServer server = new LTServer(serverName);
+                if (CONNECT_CHECK_TO_LTSERVER)
+                {
+                    string message = null;
+                    try
+                    {
+                        server.mIsEnableToConnect = mRequestToServer.requestToConnectToLTServer(serverName, true, ref message);
+                    }
+                    catch (Exception)
+                    {
+                        server.mIsEnableToConnect = false;
+                    }
+                }
+                mUserSettingPreviewServersList.Add(server);
+            }
         }
 
         /// <summary>
@@ -315,19 +867,92 @@ namespace LeafThrough
             mUserSettingPreviewServersList.Remove(inServer);
         }
 
+        /// <summary>
+        /// タイマーからの接続チェック: 別スレッドでリストの各LTサーバに接続を要求し、
+        /// 許可されたサーバと許可されなかったサーバを記録する (結果は applyConnectCheckFromTimer で反映)。
+        /// </summary>
         private void connectCheckFromTimer()
         {
-            throw new NotImplementedException("LT server: connectCheckFromTimer");
+            if (threadConnectCheck != null && threadConnectCheck.IsAlive)
+            {
+                return;
+            }
+            List<string> serverNames = new List<string>();
+            foreach (LTServer server in mUserSettingPreviewServersList)
+            {
+                serverNames.Add(server.mLTServerName);
+            }
+            ConnectToLTServer.ConnectToLTServer requestToServer = mRequestToServer;
+            threadConnectCheck = new Thread(delegate()
+            {
+                List<string> connectable = new List<string>();
+                List<string> notConnectable = new List<string>();
+                foreach (string serverName in serverNames)
+                {
+                    string message = null;
+                    bool isConnectable = false;
+                    try
+                    {
+                        isConnectable = requestToServer.requestToConnectToLTServer(serverName, true, ref message);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                    if (isConnectable)
+                    {
+                        connectable.Add(serverName);
+                    }
+                    else
+                    {
+                        notConnectable.Add(serverName);
+                    }
+                }
+                mLTServersCheckListForTimer = connectable;
+                mLTServersDisconnectableListForTimer = notConnectable;
+                mIsCompletedCheckForTimer = true;
+            });
+            threadConnectCheck.IsBackground = true;
+            threadConnectCheck.Start();
         }
 
+        /// <summary>
+        /// タイマーからの接続チェックの結果をLTサーバのリストとビューアに反映する。
+        /// </summary>
         private void applyConnectCheckFromTimer()
         {
-            throw new NotImplementedException("LT server: applyConnectCheckFromTimer");
+            foreach (LTServer server in mUserSettingPreviewServersList)
+            {
+                if (mLTServersCheckListForTimer != null && mLTServersCheckListForTimer.Contains(server.mLTServerName))
+                {
+                    server.mIsEnableToConnect = true;
+                }
+                else if (mLTServersDisconnectableListForTimer != null && mLTServersDisconnectableListForTimer.Contains(server.mLTServerName))
+                {
+                    server.mIsEnableToConnect = false;
+                }
+            }
+            fastMultiViewerControl1.SetPreivewServerList(getConnectableLTServers());
         }
 
+        /// <summary>
+        /// 接続中のすべてのLTサーバに切断を要求する (終了時)。
+        /// </summary>
         private void disConnectToAllLTServers()
         {
-            throw new NotImplementedException("LT server: disConnectToAllLTServers");
+            foreach (LTServer server in mUserSettingPreviewServersList)
+            {
+                if (server.mIsEnableToConnect)
+                {
+                    string message = null;
+                    try
+                    {
+                        server.mIsEnableToConnect = !mRequestToServer.requestToConnectToLTServer(server.mLTServerName, false, ref message);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            }
         }
 
         #endregion

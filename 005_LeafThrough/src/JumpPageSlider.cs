@@ -41,7 +41,28 @@ namespace LeafThrough
         /// </summary>
         private void trackBarPage_Scroll(object sender, EventArgs e)
         {
-            throw new NotImplementedException("viewer: JumpPageSlider page jump");
+            DSXObject obj = mViewer.getZoomObject();
+            if (obj != null)
+            {
+                mViewer.FlipToPage(obj, trackBarPage.Value);
+            }
+            Update();
+        }
+
+        /// <summary>
+        /// スライダーのゲージが伸びないので、タイトルに表示中のページを出す(Form1 のタイマーから)。
+        /// 拡大表示が終わっていれば閉じる。
+        /// </summary>
+        public new void Update()
+        {
+            DSXObject obj = mViewer.getZoomObject();
+            if (obj == null)
+            {
+                Close();
+                return;
+            }
+            Text = "ページ移動  " + mViewer.GetPageExpressionString(obj);
+            base.Update();
         }
     }
 }

@@ -166,7 +166,7 @@ namespace PreviewCreator
 				DateTime d2 = new DateTime(2011,1,3,Convert.ToInt32(h2),Convert.ToInt32(m2),0);
 				DateTime d3 = new DateTime(2011,1,3,hour,minute,0);
 				if(d1 <= d3 && d3 <= d2)return true;
-			}
+			}else if(hour * 60 + minute >= h1 * 60 + m1) return true;	// 日をまたぐ時間帯の、その日の夜の部分
 			return false;
 		}
 		private bool CheckBeforeTime(decimal h1, decimal m1, decimal h2, decimal m2, int hour, int minute)

@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.ServiceProcess;
 using System.Windows.Forms;
+using LeafThrough;
 using PreviewCreator.PC_Resource;
 using StartSetup;
 
@@ -11,11 +15,37 @@ namespace PreviewCreator
 	public class Form1 : System.Windows.Forms.Form
 	{
 		/// <summary>
+		/// 監視サービスの名前
+		/// </summary>
+		private const string SERVICE_NAME = "evDocumentBookview";
+
+		/// <summary>
 		/// StartSetupパラメータ
 		/// </summary>
 		private StartSetupParam mStartSetup;
 
-		public Form1()
+		/// <summary>
+		/// プレビューを作るビューア
+		/// </summary>
+		private FastMultiViewerControl mFmv;
+
+		/// <summary>
+		/// ファイル監視およびプレビュー作成
+		/// </summary>
+		private PreviewCreatorMain mMain;
+
+		/// <summary>
+		/// -d で要求されたフォルダ(作り終えたら閉じる)。無ければ null
+		/// </summary>
+		private string mRequestFolder;
+
+		/// <summary>
+		/// 作成を始めたか(開始、監視、-d)
+		/// </summary>
+		private bool mStarted;
+
+		/// <param name="requestFolder">-d で要求されたフォルダ(無ければ null)</param>
+		public Form1(string requestFolder)
 		{
 			InitializeComponent();
 
@@ -24,6 +54,113 @@ namespace PreviewCreator
 			{
 				this.Text += En_PC_Resource1.EVALUATION_VERSION;
 			}
+			mFmv = new FastMultiViewerControl();
+			mMain = new PreviewCreatorMain(mFmv, mStartSetup);
+			mRequestFolder = requestFolder;
+		}
+
+		private void Form1_Load(object sender, EventArgs e)
+		{
+			try
+			{
+				PDFAccessControl.GetPageCount("");
+			}
+			catch (DllNotFoundException)
+			{
+				label_Message.Text = En_PC_Resource1.DM_PDFComponentError;
+			}
+			try
+			{
+				if (new ServiceController(SERVICE_NAME).Status == ServiceControllerStatus.Running)
+				{
+					button_WatchService.Text = En_PC_Resource1.WATCHSERVICE_STOP;
+				}
+			}
+			catch (InvalidOperationException)
+			{
+				// サービスが登録されていない
+			}
+			if (mRequestFolder != null)
+			{
+				if (Directory.Exists(mRequestFolder))
+				{
+					mStarted = true;
+					mMain.CreateFolderPreviews(new List<string> { mRequestFolder });
+				}
+				else
+				{
+					label_Message.Text = En_PC_Resource1.DM_NoFolder;
+					mRequestFolder = null;
+				}
+			}
+			timer_Status.Start();
+		}
+
+		private void Form1_FormClosed(object sender, FormClosedEventArgs e)
+		{
+			timer_Status.Stop();
+			mMain.StopWatching();
+			mStartSetup.writeParam();
+		}
+
+		/// <summary>
+		/// 進み具合と件数を表示する。-d で要求されたフォルダを作り終えたら閉じる
+		/// </summary>
+		private void timer_Status_Tick(object sender, EventArgs e)
+		{
+			int created = mMain.CreatedCount;
+			int remain = mMain.RemainCount;
+			string current = mMain.CurrentFile;
+			label_CreatedCount.Text = En_PC_Resource1.DM_CreatedCount + created;
+			label_RemainCount.Text = En_PC_Resource1.DM_RemainCount + remain;
+			progressBar_Progress.Maximum = Math.Max(1, created + remain + (current != null ? 1 : 0));
+			progressBar_Progress.Value = Math.Min(created, progressBar_Progress.Maximum);
+			if (!mStarted)
+			{
+				return;
+			}
+			if (mMain.Suspended)
+			{
+				label_Message.Text = En_PC_Resource1.SUSPEND;
+			}
+			else if (mMain.Searching)
+			{
+				label_Message.Text = En_PC_Resource1.DM_Searching;
+			}
+			else if (current != null)
+			{
+				label_Message.Text = Path.GetFileName(current);
+			}
+			else if (mMain.Idle)
+			{
+				label_Message.Text = mMain.Watching ? En_PC_Resource1.WATCH : En_PC_Resource1.DM_Completion;
+				if (mRequestFolder != null)
+				{
+					Close();
+				}
+			}
+		}
+
+		/// <summary>
+		/// 対象フォルダ(TARGET_FOLDERS)が無ければ知らせる
+		/// </summary>
+		private List<string> GetTargetFolders()
+		{
+			List<string> folders = mStartSetup.getTargetFolderList();
+			if (folders == null || folders.Count == 0)
+			{
+				label_Message.Text = En_PC_Resource1.DM_SetUpTargetFolder;
+				return null;
+			}
+			foreach (string folder in folders)
+			{
+				if (!Directory.Exists(folder))
+				{
+					label_Message.Text = En_PC_Resource1.DM_NoFolder + " " + folder;
+					return null;
+				}
+			}
+			return folders;
 		}
 
 		/// <summary>
@@ -31,23 +168,32 @@ namespace PreviewCreator
 		/// </summary>
 		private void button_Start_Click(object sender, EventArgs e)
 		{
-			throw new NotImplementedException("previewcreator: Start");
+			List<string> folders = GetTargetFolders();
+			if (folders != null)
+			{
+				mStarted = true;
+				mMain.Suspended = false;
+				mMain.CreateFolderPreviews(folders);
+			}
 		}
 
 		/// <summary>
-		/// 停止
+		/// 停止: 監視と作成をやめる(処理中のファイルは終わるまで待つ)
 		/// </summary>
 		private void button_Stop_Click(object sender, EventArgs e)
 		{
-			throw new NotImplementedException("previewcreator: Stop");
+			Cursor = Cursors.WaitCursor;
+			mMain.StopWatching();
+			Cursor = Cursors.Default;
+			button_Watch.Enabled = true;
 		}
 
 		/// <summary>
-		/// 中断
+		/// 中断(もう一度押すと続ける)
 		/// </summary>
 		private void button_Suspend_Click(object sender, EventArgs e)
 		{
-			throw new NotImplementedException("previewcreator: Suspend");
+			mMain.Suspended = !mMain.Suspended;
 		}
 
 		/// <summary>
@@ -55,7 +201,7 @@ namespace PreviewCreator
 		/// </summary>
 		private void button_Skip_Click(object sender, EventArgs e)
 		{
-			throw new NotImplementedException("previewcreator: Skip");
+			mFmv.CancelCreatePreview();
 		}
 
 		/// <summary>
@@ -63,7 +209,12 @@ namespace PreviewCreator
 		/// </summary>
 		private void button_Watch_Click(object sender, EventArgs e)
 		{
-			throw new NotImplementedException("previewcreator: Watch");
+			if (GetTargetFolders() != null)
+			{
+				mStarted = true;
+				mMain.StartWatching();
+				button_Watch.Enabled = false;
+			}
 		}
 
 		/// <summary>
@@ -71,7 +222,35 @@ namespace PreviewCreator
 		/// </summary>
 		private void button_WatchService_Click(object sender, EventArgs e)
 		{
-			throw new NotImplementedException("previewcreator: WatchService");
+			ServiceController service = new ServiceController(SERVICE_NAME);
+			try
+			{
+				Cursor = Cursors.WaitCursor;
+				if (service.Status == ServiceControllerStatus.Running)
+				{
+					label_Message.Text = En_PC_Resource1.WATCHSERVICE_STOPPING;
+					label_Message.Update();
+					service.Stop();
+					service.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(60));
+				}
+				else
+				{
+					label_Message.Text = En_PC_Resource1.WATCHSERVICE_STARTING;
+					label_Message.Update();
+					service.Start();
+					service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(60));
+				}
+				label_Message.Text = "";
+				button_WatchService.Text = service.Status == ServiceControllerStatus.Running ? En_PC_Resource1.WATCHSERVICE_STOP : En_PC_Resource1.WATCHSERVICE;
+			}
+			catch (Exception ex)
+			{
+				label_Message.Text = ex.Message;
+			}
+			finally
+			{
+				Cursor = Cursors.Default;
+			}
 		}
 
 		/// <summary>
@@ -98,9 +277,13 @@ namespace PreviewCreator
 		private System.Windows.Forms.ProgressBar progressBar_Progress;
 		private System.Windows.Forms.Label label_CreatedCount;
 		private System.Windows.Forms.Label label_RemainCount;
+		private System.Windows.Forms.Timer timer_Status;
+		private System.ComponentModel.IContainer components;
 
 		private void InitializeComponent()
 		{
+			this.components = new System.ComponentModel.Container();
+			this.timer_Status = new System.Windows.Forms.Timer(this.components);
 			this.button_Start = new System.Windows.Forms.Button();
 			this.button_Stop = new System.Windows.Forms.Button();
 			this.button_Suspend = new System.Windows.Forms.Button();
@@ -224,6 +407,13 @@ namespace PreviewCreator
 			this.MaximizeBox = false;
 			this.Name = "Form1";
 			this.Text = "PreviewCreator";
+			this.Load += new System.EventHandler(this.Form1_Load);
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form1_FormClosed);
+			// 
+			// timer_Status
+			// 
+			this.timer_Status.Interval = 500;
+			this.timer_Status.Tick += new System.EventHandler(this.timer_Status_Tick);
 			this.ResumeLayout(false);
 		}
 

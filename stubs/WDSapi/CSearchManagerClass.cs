@@ -1,5 +1,5 @@
 // Windows Search の相互運用 (WDSapi.CSearchManagerClass) の代わり
-using System;
+using System.Runtime.InteropServices;
 
 namespace WDSapi
 {
@@ -8,9 +8,16 @@ namespace WDSapi
     /// </summary>
     public class CSearchManagerClass : CSearchManager
     {
+        /// <summary>
+        /// 名前でカタログを開く。このマシンにあるカタログは SystemIndex だけ。
+        /// </summary>
         public CSearchCatalogManager GetCatalog(string pszCatalog)
         {
-            throw new NotImplementedException("search: WDS stand-in GetCatalog");
+            if (string.Compare(pszCatalog, SystemIndex.CatalogName, true) != 0)
+            {
+                throw new COMException("カタログ " + pszCatalog + " はありません。");
+            }
+            return new CSearchCatalogManagerClass();
         }
     }
 }

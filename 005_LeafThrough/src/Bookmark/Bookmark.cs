@@ -50,6 +50,7 @@ namespace LeafThrough.Bookmark
             try
             {
                 mRsrcMng = inRm;
+                mFavoriteTopInfo.mFavoriteDirName = inRm.GetString("FAVORITE"); //ツリーのお気に入りノードと同じ名前 (英語版でも)
 
                 //お気に入り保存ファイル格納ディレクトリの作成
                 //カレントディレクトリの取得

@@ -26,7 +26,7 @@ namespace LeafThrough.Bookmark
         {
             mExistDirList = inExistDirList ?? new List<string>();
 
-            Text = "お気に入りフォルダ名の変更";
+            Text = inRm.GetString("FAVORITE_DIALOG_RENAME_FOLDER");
             ClientSize = new Size(320, 80);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
@@ -41,7 +41,7 @@ namespace LeafThrough.Bookmark
             buttonOK.Enabled = false;
             buttonOK.DialogResult = DialogResult.OK;
             buttonCancel.SetBounds(233, 45, 75, 23);
-            buttonCancel.Text = "キャンセル";
+            buttonCancel.Text = inRm.GetString("FAVORITE_DIALOG_CANCEL");
             buttonCancel.DialogResult = DialogResult.Cancel;
             AcceptButton = buttonOK;
             CancelButton = buttonCancel;

@@ -112,6 +112,7 @@ namespace LeafThrough.SearchByKeyword
 		public List<string> WDSearchLocal()
 		{
 			WDSSearchLocalResult = null;
+			wdsSearchProgressBar = new ProgressBar.ProgressBar();	// 検索スレッドが進捗を知らせる前に作っておく
 
 			// Search
 			Thread th = new Thread(new ThreadStart(WDSearchLocalThreadFunc));
@@ -163,6 +164,7 @@ namespace LeafThrough.SearchByKeyword
 			{
 				if ((mSearchSettingInfo.SearchKeyword == null) || (mQueryWhereRestrictions == null))
 				{
+					SetWDSearchLocalProgressValueInvoke(100);
 					return;
 				}
 
@@ -278,7 +280,6 @@ namespace LeafThrough.SearchByKeyword
 		// Progress Bar
 		public void WDSearchLocalProgressBarStart()
 		{
-			wdsSearchProgressBar = new ProgressBar.ProgressBar();
 			wdsSearchProgressBar.Text = mRsrcMngr.GetString("DM_Searching");
 			wdsSearchProgressBar.SetCancelCallbackFunc(this.WDSearchLocalProgressBarCancelFunc);
 			wdsSearchProgressBar.ShowDialog(Form1.threadForm1);
@@ -680,12 +681,14 @@ namespace LeafThrough.SearchByKeyword
 					Finfo = new FileInfo(mRequestFilePath);
 					if (Finfo != null)
 					{
+						try {	// ファイルの ACL が無い環境 (Mono) では共有先の権限に任せる
 						fSecurity = Finfo.GetAccessControl();
 						fSecurity.AddAccessRule(new FileSystemAccessRule(
 							"Everyone",
 							FileSystemRights.FullControl,
 							AccessControlType.Allow));
 						File.SetAccessControl(Finfo.FullName, fSecurity);
+						} catch (PlatformNotSupportedException) { }
 					}
 					else
 					{

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace LeafThrough.SearchByKeyword.ProgressBar
@@ -31,7 +32,7 @@ namespace LeafThrough.SearchByKeyword.ProgressBar
 			progressBar1.Minimum = 0;
 			progressBar1.Maximum = 100;
 			buttonCancel.SetBounds(233, 42, 75, 23);
-			buttonCancel.Text = "キャンセル";
+			buttonCancel.Text = CultureInfo.CurrentUICulture.Name.StartsWith("ja") ? "キャンセル" : "Cancel";
 			buttonCancel.Click += new EventHandler(buttonCancel_Click);
 			Controls.AddRange(new Control[] { progressBar1, buttonCancel });
 		}

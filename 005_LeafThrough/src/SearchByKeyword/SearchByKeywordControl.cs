@@ -321,7 +321,7 @@ namespace LeafThrough.SearchByKeyword
                 {
                     foreach (String inString in inResults)
                     {
-                        String rightString = inString.ToUpper().Replace(_searchPlace_uncPath.ToUpper(), mSearchSettingInfo.SearchPlace);
+                        String rightString = inString.ToUpper().StartsWith(_searchPlace_uncPath.ToUpper()) ? mSearchSettingInfo.SearchPlace + inString.Substring(_searchPlace_uncPath.Length) : inString;
                         rightResults.Add(rightString);
                     }
                 }
