@@ -303,14 +303,7 @@ namespace LeafThrough
             }
             if (createPreviewSW && files != null && files.Count > 0)
             {
-                try
-                {
-                    CreatePreviewDataByTargetList(DisplayFile.NewFileList(files));
-                }
-                catch (NotImplementedException)
-                {
-                    // プレビュー作成は別の処理(プレビュー作成)が受け持つ
-                }
+                CreatePreviewDataByTargetList(DisplayFile.NewFileList(files));
             }
             UpdatePageExpression();
             RequestRedraw();
@@ -430,7 +423,7 @@ namespace LeafThrough
             {
                 if (visibleNotSupportedFile || Preview.IsSupportedFile(name))
                 {
-                    if (!ShowPreviewFilesOnlySW || HasPreview(name))
+                    if (!ShowPreviewFilesOnlySW || new Preview(name).ExistPreview(Preview.PreviewFileType.PFT_Data))
                     {
                         found.Add(name);
                     }
@@ -460,18 +453,6 @@ namespace LeafThrough
             }
         }
 
-        private static bool HasPreview(string file)
-        {
-            try
-            {
-                return new Preview(file).ExistPreview(Preview.PreviewFileType.PFT_Data);
-            }
-            catch (NotImplementedException)
-            {
-                return false;
-            }
-        }
-
         public void CancelGetFolderFiles()
         {
             cancelGetFolderFiles = true;
@@ -491,7 +472,7 @@ namespace LeafThrough
             visibleNotSupportedFile = sw;
         }
 
-        /// <summary>フォルダのフルパス(フォルダでなければ null。Outlook/Notes のパスはそのまま)</summary>
+        /// <summary>フォルダのフルパス(フォルダでなければ、検索ノードの文字列などはそのまま返す)</summary>
         public static string GetFullPath(string path)
         {
             if (path == null)
@@ -502,7 +483,7 @@ namespace LeafThrough
             {
                 return path;
             }
-            return Directory.Exists(path) ? Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar) : null;
+            return Directory.Exists(path) ? Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar) : path;
         }
 
         /// <summary>このプロセスの一時フォルダ(区切り文字で終わる)</summary>
@@ -1377,7 +1358,7 @@ namespace LeafThrough
                         x += w + 8;
                     }
                     y += (obj.GetTotalPageNum() > 0 || obj.IsDirectory() ? th : 0) + 16;
-                    obj.Area = new Rectangle(4, rowTop, width - 8, y - rowTop - 4);
+                    obj.Area = obj.IsDirectory() ? new Rectangle(8, rowTop + 20, th, th * 2 / 3) : new Rectangle(4, rowTop, width - 8, y - rowTop - 4);
                     obj.LeftRect = obj.RightRect = Rectangle.Empty;
                 }
             }
@@ -1509,7 +1490,7 @@ namespace LeafThrough
             }
             if (obj != zoomObject)
             {
-                Rectangle label = dispMode == DisplayMode.TILE_UP ? new Rectangle(obj.Area.X + 4, obj.Area.Y, obj.Area.Width, 18)
+                Rectangle label = dispMode == DisplayMode.TILE_UP ? new Rectangle(obj.Area.X + 4, obj.Area.Y - (obj.IsDirectory() ? 20 : 0), ViewWidth - 16, 18)
                     : new Rectangle(obj.Area.X + obj.Area.Width / 2 - 150, obj.Area.Bottom + 4, 300, 18);
                 StringFormat sf = new StringFormat { Alignment = dispMode == DisplayMode.TILE_UP ? StringAlignment.Near : StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter };
                 g.DrawString(name, font, Brushes.Black, label, sf);

@@ -268,7 +268,7 @@ namespace LeafThrough
 			TreeNode node = new TreeNode(inKeyword);
 			node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
 			node.ImageIndex = (int)iconImage.directory;
-			// ツリーに入る前のノードは選ばない (Mono はその場で AfterSelect を呼び、ツリーに無いノードで失敗する)
+			treeView1.SelectedNode = node;
 			
             AddNode(dekTopSearch.Nodes, node);
 			treeView1.EndUpdate();
@@ -310,7 +310,7 @@ namespace LeafThrough
 					TreeNode node = new TreeNode(inKeyword);
 					node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
 					node.ImageIndex = (int)iconImage.directory;
-					// ツリーに入る前のノードは選ばない (Mono はその場で AfterSelect を呼び、ツリーに無いノードで失敗する)
+					treeView1.SelectedNode = node;
 
 					AddNode(info.mServerSearchNode.Nodes, node);
 					treeView1.EndUpdate();

@@ -765,6 +765,12 @@ namespace LeafThrough
                     p.StartInfo.ErrorDialog = true;
                     p.StartInfo.UseShellExecute = true;
                     p.StartInfo.ErrorDialogParentHandle = this.Handle;
+                    if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    {   // Mono のシェル実行は文書を開けないので、デスクトップの既定のアプリケーション (xdg-open) で開く
+                        p.StartInfo.Arguments = "\"" + FileName + "\"";
+                        p.StartInfo.FileName = "xdg-open";
+                        p.StartInfo.UseShellExecute = false;
+                    }
                     p.Start();
 
                     if (item.FileType == Preview.FileType.PDF)

@@ -222,6 +222,11 @@ namespace LeafThrough
             }
             NowSelectedNode = node;
             currentNode = node;
+            // 検索の実行中に選ばれた検索結果のノード: 結果はもう表示してあるので読み直さない
+            if (!mSearchHistoryClick)
+            {
+                return;
+            }
 
             // 戻る/進むで選ばれたノードは履歴の最後にある。それ以外の選択は進む履歴を消す
             if (nodeHistory.Count == 0 || nodeHistory[nodeHistory.Count - 1] != node)
@@ -275,7 +280,7 @@ namespace LeafThrough
                 LastSetFolderFiles = node.Text;
                 string place = (node.Parent == dekTopSearch) ? rm.GetString(DIRSEARCH_LOCAL) : node.Parent.Text;
                 List<string> results = (mSearchByKeyword == null) ? null : mSearchByKeyword.getPreviousSearchResult(node.Text, place);
-                SetFilesToViewer(results ?? new List<string>(), createPreviewFlag, false, node.Text);
+                SetFilesToViewer(results ?? new List<string>(), createPreviewFlag, false, GetSearchKeyWordFromNodeText(node.Text));
                 return;
             }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
+using System.IO;
 using System.Text;
 
 namespace LeafThrough
@@ -71,7 +72,8 @@ namespace LeafThrough
                 return openedDoc;
             }
             Close();
-            openedDoc = FPDF_LoadDocument(Encoding.UTF8.GetBytes(path + "\0"), null);
+            // 検索結果などの \ 区切りのパスは、ネイティブの PDFium には MONO_IOMAP が効かないのでこの OS の区切りにする
+            openedDoc = FPDF_LoadDocument(Encoding.UTF8.GetBytes(path.Replace('\\', Path.DirectorySeparatorChar) + "\0"), null);
             openedPath = openedDoc == IntPtr.Zero ? null : path;
             return openedDoc;
         }
