@@ -273,6 +273,12 @@ namespace LeafThrough
             }
         }
 
+        /// <summary>WebDAV の文書 (http://…) はキャッシュに取ってきたファイル、ほかはそのまま</summary>
+        private static string LocalFileOf(string file)
+        {
+            return file.StartsWith("http://") || file.StartsWith("https://") ? WebDAVPreview.GetLocalFile(file) : file;
+        }
+
         /// <summary>文書のページ数</summary>
         internal static int PageCountOf(string file)
         {
@@ -287,6 +293,7 @@ namespace LeafThrough
             int n = 0;
             try
             {
+                file = LocalFileOf(file);
                 List<string> images = PageImageFiles(file);
                 if (Directory.Exists(file))
                 {
@@ -399,6 +406,7 @@ namespace LeafThrough
             string file = page.FilePath;
             try
             {
+                file = LocalFileOf(file);
                 List<string> images = PageImageFiles(file);
                 if (images != null)
                 {
