@@ -887,7 +887,7 @@ namespace LeafThrough
         {
             try
             {
-                treeView1.Nodes.Remove(NowSelectedNode);
+                NowSelectedNode.Remove(); // Mono の TreeView.Nodes.Remove はトップのノードしか外さない
                 treeView1.Refresh();
                 treeView1.SelectedNode = NotesNode;
                 treeView1.Select();

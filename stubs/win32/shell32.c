@@ -324,8 +324,10 @@ static char *list_item(const WCHAR *list, int i)
  */
 int SHFileOperation(SHFILEOPSTRUCT *op)
 {
-	char *from, *to = NULL, *dest;
-	int i, r = 0, many = list_item(op->pFrom, 1) != NULL;
+	char *from, *to = NULL, *dest, *second = list_item(op->pFrom, 1);
+	int i, r = 0, many = second != NULL;
+
+	free(second);
 
 	op->fAnyOperationsAborted = 0;
 	if (op->wFunc != FO_MOVE && op->wFunc != FO_COPY && op->wFunc != FO_DELETE)
