@@ -1,21 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Resources;
-using System.Windows.Forms;
 
 namespace LeafThrough.Bookmark
 {
     /// <summary>
-    /// お気に入りのサブフォルダ名を変更するダイアログ。
+    /// お気に入りのサブフォルダ名を変更するダイアログ。入力と確認はサブフォルダ作成のダイアログと同じ。
     /// </summary>
-    class RenameFavoriteSubDirDlg : Form
+    class RenameFavoriteSubDirDlg : MakeFavoriteSubDirDlg
     {
-        private TextBox textBoxName = new TextBox();
-        private Button buttonOK = new Button();
-        private Button buttonCancel = new Button();
-        private List<string> mExistDirList;
-
         /// <summary>
         /// コンストラクタ
         /// </summary>
@@ -23,37 +16,10 @@ namespace LeafThrough.Bookmark
         /// <param name="inRenameBeforeDir">変更前の名前</param>
         /// <param name="inRm"></param>
         public RenameFavoriteSubDirDlg(List<string> inExistDirList, string inRenameBeforeDir, ResourceManager inRm)
+            : base(inExistDirList, inRm)
         {
-            mExistDirList = inExistDirList ?? new List<string>();
-
             Text = inRm.GetString("FAVORITE_DIALOG_RENAME_FOLDER");
-            ClientSize = new Size(320, 80);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-
-            textBoxName.SetBounds(12, 12, 296, 20);
             textBoxName.Text = inRenameBeforeDir;
-            textBoxName.TextChanged += delegate { buttonOK.Enabled = isNewName(textBoxName.Text); };
-            buttonOK.SetBounds(152, 45, 75, 23);
-            buttonOK.Text = "OK";
-            buttonOK.Enabled = false;
-            buttonOK.DialogResult = DialogResult.OK;
-            buttonCancel.SetBounds(233, 45, 75, 23);
-            buttonCancel.Text = inRm.GetString("DIALOG_CANCEL");
-            buttonCancel.DialogResult = DialogResult.Cancel;
-            AcceptButton = buttonOK;
-            CancelButton = buttonCancel;
-            Controls.AddRange(new Control[] { textBoxName, buttonOK, buttonCancel });
-        }
-
-        /// <summary>
-        /// 空でなく既存のサブフォルダ (変更前の名前を含む) と重ならない名前か。
-        /// </summary>
-        private bool isNewName(string inName)
-        {
-            return inName.Trim().Length > 0 && !mExistDirList.Contains(inName.Trim());
         }
 
         /// <summary>
@@ -61,11 +27,7 @@ namespace LeafThrough.Bookmark
         /// </summary>
         public string getRenameAfterDir()
         {
-            if (DialogResult != DialogResult.OK || !isNewName(textBoxName.Text))
-            {
-                return null;
-            }
-            return textBoxName.Text.Trim();
+            return getNewDirName();
         }
     }
 }
