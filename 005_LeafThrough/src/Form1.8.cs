@@ -1006,6 +1006,13 @@ namespace LeafThrough
                 {
                     diffObjList.RemoveAt(0);
                 }
+                // ２つそろったら比較の表示にする
+                if (diffObjList.Count == 2)
+                {
+                    LastSetFolderFiles = rm.GetString("COMPARISON");
+                    fastMultiViewerControl1.MakeDiffObjectSw = true;
+                    ShowDiffFiles();
+                }
             }
             catch { }
         }

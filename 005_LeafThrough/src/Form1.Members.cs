@@ -222,6 +222,7 @@ namespace LeafThrough
             }
             NowSelectedNode = node;
             currentNode = node;
+            fastMultiViewerControl1.MakeDiffObjectSw = false; // 比較の表示は「比較に追加」で２つそろったときだけ
             // 検索の実行中に選ばれた検索結果のノード: 結果はもう表示してあるので読み直さない
             if (!mSearchHistoryClick)
             {

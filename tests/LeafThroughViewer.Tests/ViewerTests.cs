@@ -197,8 +197,6 @@ namespace LeafThroughViewer.Tests
 				v.View.setSelectedObject(v.Doc(name));
 				v.Call("AddDiffFolder_Menu_Click", null, EventArgs.Empty);
 			}
-			v.View.MakeDiffObjectSw = true;
-			v.Call("ShowDiffFiles");
 			Viewer.Until(() => v.View.ObjectList.Count == 1);
 			DSXObject diff = v.View.ObjectList[0];
 			Assert.Equal(4, diff.GetTotalPageNum());
