@@ -358,6 +358,7 @@ namespace LeafThrough
 
         /// <summary>
         /// 文書を選択する(表示中に無ければその文書を作る)。target が null なら選択を外す。
+        /// 拡大する (zoomUp) ときフォルダは null を返す (フォルダへはダブルクリックで移る)。
         /// </summary>
         public DSXObject SelectObject(string target, bool zoomUp)
         {
@@ -373,13 +374,13 @@ namespace LeafThrough
                 {
                     obj = new DSXObject(target);
                     obj.Owner = this;
-                    if (zoomUp)
+                    if (zoomUp && !obj.IsDirectory())
                     {
                         objects.Add(obj);
                     }
                 }
                 selectedObject = obj;
-                return obj;
+                return (zoomUp && obj.IsDirectory()) ? null : obj;
             }
         }
 

@@ -696,7 +696,7 @@ namespace LeafThrough
             }
 
             dlg.label5.Text = Application.ProductVersion;
-            if (licenseType == LicenseType.DemoVersion)
+            if (licenseType == LicenseType.EvaluationVersion)
             {
                 dlg.label8.Text = rm.GetString("LICENSE_DEMO_VERSION");
                 if (bootType == StartSetupParam.BootType.BOOT_TYPE_SERVER)

@@ -216,7 +216,8 @@ namespace LeafThrough
         /// </summary>
         private void AfterSelect(TreeNode node)
         {
-            if (node == null)
+            // ツリーに加える前に選ばれたノード (検索結果のノード) は、Windows と同じく選択として扱わない
+            if (node == null || node.TreeView == null)
             {
                 return;
             }
@@ -250,11 +251,11 @@ namespace LeafThrough
                 return;
             }
 
-            // お気に入り
+            // お気に入り (ドロップした文書は AddBookmark がこの名前のお気に入りフォルダに加える)
             if (node == favoriteNode || node.Parent == favoriteNode)
             {
                 CancelThreadFunc();
-                LastSetFolderFiles = null;
+                LastSetFolderFiles = node.Text;
                 if (bookmark != null)
                 {
                     Bookmark.Bookmark.FavoriteDirInfo info = (node == favoriteNode)

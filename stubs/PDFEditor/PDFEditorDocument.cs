@@ -16,16 +16,24 @@ namespace IPDFEDITORLib
         private int lastFindPage;
         private int lastFindEnd;
 
+        /// <summary>読めないファイルは、ビューが空の文書を示すように、ページの無い文書として開く</summary>
         public PDFEditorDocument(string fileName)
         {
-            pdf = PdfDocument.Open(fileName);
+            try
+            {
+                pdf = PdfDocument.Open(fileName);
+            }
+            catch (Exception)
+            {
+                pdf = null;
+            }
             Pages = new PDFEditorDocPages(this);
         }
 
         /// <summary>ページ数</summary>
         public int PageCount
         {
-            get { return pdf.NumberOfPages; }
+            get { return pdf == null ? 0 : pdf.NumberOfPages; }
         }
 
         /// <summary>ページ (1 から)</summary>
@@ -90,7 +98,10 @@ namespace IPDFEDITORLib
         public void Close()
         {
             pages.Clear();
-            pdf.Dispose();
+            if (pdf != null)
+            {
+                pdf.Dispose();
+            }
         }
     }
 }

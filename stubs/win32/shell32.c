@@ -4,11 +4,13 @@
  * SHFileOperation はコピー・移動・削除を本当に行い、FOF_ALLOWUNDO の削除は
  * freedesktop のごみ箱 ($XDG_DATA_HOME/Trash、既定は ~/.local/share/Trash) へ .trashinfo を付けて移す。
  * 確認や進行状況の画面は出さない (確認には「はい」と答えたものとして進める)。
- * ShellExecuteEx の "properties" はシェルのない機械の答え: 対象があれば成功を返し、何も表示しない。
+ * ShellExecuteEx の "properties" は、シェルのプロパティシートの代わり (stubs/PropertySheet) を
+ * この .so と同じフォルダから mono で起動する。
  * SHGetFileInfo は表示名だけを返す (シェルのアイコンはないので hIcon は 0)。
  *
  * 文字列: CharSet.Unicode は UTF-16、LPTStr (SHELLEXECUTEINFO) は Mono では UTF-8 で渡される。
  */
+#define _GNU_SOURCE
 #include <errno.h>
 #include <fcntl.h>
 #include <stdint.h>
@@ -20,6 +22,12 @@
 #include <unistd.h>
 #include <dirent.h>
 #include <sys/stat.h>
+#include <sys/wait.h>
+#include <dlfcn.h>
+#include <libgen.h>
+#include <spawn.h>
+
+extern char **environ;
 
 typedef uint16_t WCHAR;
 
@@ -390,14 +398,15 @@ typedef struct {
 #define SE_ERR_NOASSOC 31
 
 /*
- * 動詞 "properties": シェルのプロパティシートは無いので、対象があれば成功 (hInstApp > 32、
- * hProcess は NULL: Windows でもシートはシェルの中に開く) を返すだけで何も表示しない。
- * ほかの動詞は扱わない (関連付けなし)。
+ * 動詞 "properties": シェルのプロパティシートの代わりに、この .so と同じフォルダの PropertySheet.exe を
+ * 対象のパスで起動する (sh の & で切り離すので待たない)。対象があれば成功 (hInstApp > 32、
+ * hProcess は NULL: Windows でもシートはシェルの中に開く)。ほかの動詞は扱わない (関連付けなし)。
  */
 int ShellExecuteEx(SHELLEXECUTEINFO *info)
 {
-	char *path;
+	char *path, *so, *sheet;
 	struct stat st;
+	Dl_info self;
 	int ok;
 
 	info->hProcess = NULL;
@@ -412,6 +421,18 @@ int ShellExecuteEx(SHELLEXECUTEINFO *info)
 		if (*c == '\\')
 			*c = '/';
 	ok = stat(path, &st) == 0;
+	if (ok && dladdr((void *)ShellExecuteEx, &self) && (so = strdup(self.dli_fname)) != NULL) {
+		sheet = malloc(strlen(so) + 32);
+		if (sheet) {
+			pid_t pid;
+			char *argv[] = { "sh", "-c", "mono \"$0\" \"$1\" &", sheet, path, NULL };
+			sprintf(sheet, "%s/PropertySheet.exe", dirname(so));
+			if (posix_spawnp(&pid, "sh", NULL, NULL, argv, environ) == 0)
+				waitpid(pid, NULL, 0);
+			free(sheet);
+		}
+		free(so);
+	}
 	free(path);
 	info->hInstApp = (void *)(intptr_t)(ok ? 42 : SE_ERR_FNF);
 	return ok;

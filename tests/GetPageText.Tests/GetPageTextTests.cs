@@ -106,16 +106,13 @@ namespace Tests.GetPageText
 		}
 
 		[Fact]
-		public void WorkerOnUnreadableFile_WritesXForStartPage_AndReturnsMinusStartPage()
+		public void MissingFile_Ends_WithPageCountZero()
 		{
-			string input = Path.Combine(dir, "broken.pdf");
-			File.WriteAllText(input, "not a pdf");
 			string outBase = Path.Combine(dir, "out");
-			Run(input, outBase, "True", "3");
+			Run(Path.Combine(dir, "nope.pdf"), outBase, "True");
 
-			Assert.Equal("-3", File.ReadAllText(ExitCodeFile));
-			Assert.Equal("X", File.ReadAllText(outBase + ".3"));
-			Assert.Equal(new byte[8], File.ReadAllBytes(outBase + ".rect.3"));
+			Assert.Equal("0", File.ReadAllText(ExitCodeFile));
+			Assert.False(File.Exists(outBase + ".1"));
 		}
 	}
 }

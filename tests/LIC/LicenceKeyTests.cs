@@ -7,8 +7,8 @@ namespace Tests.LIC
 	public class LicenceKeyTests
 	{
 		[Theory]
-		[InlineData(1234567890L)]
-		[InlineData(100000000001L)]
+		[InlineData(9876543210L)]
+		[InlineData(905000000123L)]
 		public void CreateLIC_TurnsSerialIntoTwentyCharacterKey(long serial)
 		{
 			string key = new string(new CLICCreate().createLIC(serial));

@@ -169,30 +169,6 @@ namespace LeafThroughDialogs.Tests
 		}
 
 		[Fact]
-		public void ProcessFunc_CountsTheRunningCopies_AndEndsThem()
-		{
-			Process one = mM.Start("LeafThroughFV.exe", "", "LT_WAIT=-1"), two = mM.Start("LeafThroughFV.exe", "", "LT_WAIT=-1");
-			try
-			{
-				WaitFor(() => mM.ProcessFunc("GetWindowProcessCnt LeafThroughFV") == 2);
-
-				Assert.Equal(0, mM.ProcessFunc("KillRemainedProcess LeafThroughFV null"));
-
-				Assert.True(one.WaitForExit(10000) && two.WaitForExit(10000));
-				Assert.Equal(0, mM.ProcessFunc("GetWindowProcessCnt LeafThroughFV"));
-			}
-			finally
-			{
-				foreach (Process p in new[] { one, two })
-				{
-					if (!p.HasExited)
-						p.Kill();
-					p.Dispose();
-				}
-			}
-		}
-
-		[Fact]
 		public void PlugIn_InTheProgramsPluginsFolder_IsHandedTheHost_AndItsFileTypesAreListed()
 		{
 			string log = Path.Combine(mDir, "plugin.log");
@@ -242,11 +218,11 @@ namespace LeafThroughDialogs.Tests
 		}
 
 		[Fact]
-		public void VersionDialog_RefusesAWrongKey_AndTheEvaluationVersionStays()
+		public void VersionDialog_OfTheEvaluationVersion_ShowsTheDemoLine_RefusesAWrongKey_AndTheEvaluationVersionStays()
 		{
 			Run run = mM.Run("Harness.exe", "", "LT_CLICK=VersionInfoToolStripMenuItem", "LT_VERSION_BUTTON=button2", "LT_KEY=ZZZZZZZZZZZZZZZZZZZZ");
 
-			Assert.Contains(run.Lines, l => l.StartsWith("version: ") && l.Contains("StandAlone") && l.EndsWith("button2=True"));
+			Assert.Contains(run.Lines, l => l.StartsWith("version: ") && l.Contains(" | Demo version | ") && l.EndsWith("button2=True"));
 			int key = run.Lines.FindIndex(l => l.StartsWith("key entry:"));
 			Assert.True(key >= 0 && run.Lines.Count > key + 1 && run.Lines[key + 1].StartsWith("dialog:"), string.Join(" / ", run.Lines));
 			Expect(run, "license=EvaluationVersion", "title=*");

@@ -13,8 +13,8 @@ namespace LeafThroughDialogs.Tests
 	/// UI スレッドのタイマーから次のように振る舞う:
 	/// 使用許諾ダイアログは同意して OK、バージョン情報ダイアログは LT_VERSION_BUTTON のボタンを押す、
 	/// 入力欄のあるダイアログは LT_KEY を入れて OK、ほかのダイアログは "dialog: タイトル | 本文" を書いて閉じる。
-	/// メインウィンドウの初期化の LT_WAIT ミリ秒後に LT_CLICK のメニューを選び、状態を "名前=値" の行で書いて終わる
-	/// (LT_WAIT=-1 なら終わらない)。LT_ANSWER=0 ならダイアログに答えない。
+	/// メインウィンドウの初期化の LT_WAIT ミリ秒後に LT_CLICK のメニューを選び、状態を "名前=値" の行で書いて終わる。
+	/// LT_ANSWER=0 ならダイアログに答えない。
 	/// </summary>
 	static class Harness
 	{
@@ -61,7 +61,7 @@ namespace LeafThroughDialogs.Tests
 			if (sReady == DateTime.MaxValue)
 				sReady = DateTime.Now;
 			int wait = int.Parse(Environment.GetEnvironmentVariable("LT_WAIT") ?? "1500");
-			if (wait < 0 || DateTime.Now < sReady.AddMilliseconds(wait))
+			if (DateTime.Now < sReady.AddMilliseconds(wait))
 				return;
 			sActing = true;
 			// タイマーの処理の外で (Mono のタイマーは Tick の中では次を呼ばない: 開いたダイアログに答えられるように)

@@ -198,6 +198,53 @@ namespace LeafThroughFiles.Tests
 			Assert.Equal(docs, new[] { args[args.IndexOf("-f") + 1], args[args.LastIndexOf("-f") + 1] });
 		}
 
+		[Fact]
+		public void DropOntoAFavoritesFolder_AddsTheDocumentThere_AndItIsKeptAfterARestart()
+		{
+			string doc = Doc("f.png");
+			mLT.Answers.Enqueue(LeafThroughProgram.Accept("Drop-" + mId));
+			mLT.RightClickNode(mLT.Field<TreeNode>("favoriteNode"));
+			mLT.Choose("NewFavoriteDir_Menu");
+			mLT.Ui(() => mLT.Tree.SelectedNode = FavoriteNode("Drop-" + mId));
+			mLT.Ui(() => mLT.Viewer.FastMultiViewerControl_DragDrop(mLT.Viewer,
+				new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { doc }), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy)));
+
+			object bookmark = mLT.Field<object>("bookmark");
+			mLT.Ui(() => bookmark.GetType().GetMethod("saveBookmarkLog").Invoke(bookmark, null));
+			object restarted = Activator.CreateInstance(bookmark.GetType(), mLT.Field<System.Resources.ResourceManager>("rm"));
+			Assert.Equal(new List<string> { doc }, Favorites(restarted, "Drop-" + mId));
+		}
+
+		[Fact]
+		public void FolderRow_InTheFileNamesList_IsNotZoomed_AndItsDoubleClickOpensTheFolder()
+		{
+			Doc("x.png");
+			string sub = Directory.CreateDirectory(Path.Combine(mDir, "inner")).FullName;
+			mLT.ShowFolder(mDir);
+			ListViewerControl list = mLT.Field<ListViewerControl>("listViewerControl1");
+			mLT.Ui(() => mLT.Field<ToolStripButton>("toolStripButtonFileName").PerformClick());
+			try
+			{
+				bool shown = false;
+				for (int i = 0; i < 100 && !shown; i++, System.Threading.Thread.Sleep(100))
+					mLT.Ui(() => { foreach (ListViewItem item in list.Items) shown |= (item.Selected = item.Tag.ToString() == sub); });
+				Assert.True(shown, "no row for " + sub);
+				mLT.Ui(() =>
+				{
+					typeof(ListViewerControl).GetMethod("ListViewerControl_MouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+					typeof(ListViewerControl).GetMethod("_DoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { list, EventArgs.Empty });
+				});
+				Assert.Null(mLT.Viewer.getZoomObject());
+				for (int i = 0; i < 100 && Form1.LastSetFolderFiles != sub; i++)
+					System.Threading.Thread.Sleep(100);
+				Assert.Equal(sub, Form1.LastSetFolderFiles);
+			}
+			finally
+			{
+				mLT.Ui(() => mLT.Field<ToolStripButton>("toolStripButtonArrangePage").PerformClick());
+			}
+		}
+
 		[Theory]
 		[InlineData("file", true, true, true, true)]
 		[InlineData("folder", true, false, false, true)]

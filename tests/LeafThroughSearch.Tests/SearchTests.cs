@@ -116,6 +116,15 @@ namespace LeafThroughSearch.Tests
 		}
 
 		[Fact]
+		public void FirstSearchAfterAFreshStart_SearchesLocal()
+		{
+			Dictionary<string, string> seen = Start("fresh", "Local", "zebrafish");
+
+			Assert.Equal("memo.txt|report.pdf|zebrafish-list.txt", seen["RESULTS1"]);
+			Assert.Equal("zebrafish (Local)", seen["NODES"]);
+		}
+
+		[Fact]
 		public void SearchNode_BringsItsResultsBackFromTheHistory()
 		{
 			Dictionary<string, string> seen = Start("history", mDocs);

@@ -27,9 +27,14 @@ namespace LeafThroughSearch.Tests
 		public static int Main()
 		{
 			Steps.Enqueue(f => Get<string>(f, "mainWindowTitle") != null && Get<object>(f, "mSearchByKeyword") != null);
-			Steps.Enqueue(Select);
-			switch (Environment.GetEnvironmentVariable("LT_TEST_SCENARIO"))
+			string scenario = Environment.GetEnvironmentVariable("LT_TEST_SCENARIO");
+			if (scenario != "fresh")
 			{
+				Steps.Enqueue(Select);
+			}
+			switch (scenario)
+			{
+				case "fresh":	// 起動してすぐ、何も選ばずに検索する (LT_TEST_FOLDER は既定の検索場所)
 				case "search":
 					Steps.Enqueue(f => Search(f, Environment.GetEnvironmentVariable("LT_TEST_SEARCH")));
 					break;

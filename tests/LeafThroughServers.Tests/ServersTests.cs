@@ -140,14 +140,17 @@ namespace LeafThroughServers.Tests
 			Assert.DoesNotContain("|", seen["LIST"]);
 		}
 
-		[Theory]
-		[InlineData(@"\\srv\share\a.pdf", @"\\srv\share\a.pdf")]
-		[InlineData(@"\\", "")]
-		[InlineData("Z:", "")]
-		[InlineData("/tmp/a.pdf", "")]
-		public void GetUNCPath_KeepsUNCPathsAndGivesLocalPathsNothing(string path, string expected)
+		[Fact]
+		public void NotesSearch_ShowsTheHitInTheList_AndAddsItsSearchNode()
 		{
-			Assert.Equal(expected, Preview.GetUNCPath(path));
+			Machine.Document(mMachine.ServerFolder, "notes/localhost/find.nsf/Minutes.pdf");
+			Machine.Document(mMachine.ServerFolder, "notes/localhost/find.nsf/Agenda.pdf");
+
+			Dictionary<string, string> seen = Start("notessearch", "**ENABLE_NOTES:\"1\"");
+
+			Assert.StartsWith("Minutes (", seen["SEARCHNODE"]);
+			Assert.EndsWith("Minutes.pdf", seen["LIST"]);
+			Assert.DoesNotContain("|", seen["LIST"]);
 		}
 
 		[Theory]

@@ -57,10 +57,18 @@ namespace LeafThroughServers.Tests
 					Steps.Enqueue(f => Say("PAGES", new DSXObject(WebDAVPreview.GetLocalFile(Get<ListView>(f, "listViewerControl1").Items[0].Tag.ToString())).GetTotalPageNum().ToString()));
 					break;
 				case "notes":
-					// Notes のデータベースを接続テストして加え、その文書を一覧する
-					Dialogs.Enqueue(d => { Set(d, "textBoxServer", server); Set(d, "textBoxDB", "mail.nsf"); Press(d, "buttonTest"); });
+				case "notessearch":
+					// Notes のデータベースを接続テストして加え、その文書を一覧する (notessearch はそこで文書の名前の語を検索する)
+					string database = Environment.GetEnvironmentVariable("LT_TEST_SCENARIO") == "notes" ? "mail.nsf" : "find.nsf";
+					Dialogs.Enqueue(d => { Set(d, "textBoxServer", server); Set(d, "textBoxDB", database); Press(d, "buttonTest"); });
 					Steps.Enqueue(f => Call(f, "NotesAddToolStripMenuItem_Click"));
 					Steps.Enqueue(f => Listed(f, Path.GetTempPath()));
+					if (Environment.GetEnvironmentVariable("LT_TEST_SCENARIO") == "notes")
+						break;
+					Dialogs.Enqueue(d => { Get<TextBox>(d, "searchTextBox_Kewyword").Text = "Minutes"; Press(d, "searchButton_SearchRun"); });
+					Steps.Enqueue(f => Call(f, "toolStripButtonSearch_Click"));
+					Steps.Enqueue(f => Get<TreeNode>(f, "dekTopSearch").Nodes.Count > 0 && Say("SEARCHNODE", Get<TreeNode>(f, "dekTopSearch").Nodes[0].Text));
+					Steps.Enqueue(f => !Get<ListView>(f, "listViewerControl1").Items.Cast<ListViewItem>().Any(i => i.Tag.ToString().EndsWith("Agenda.pdf")) && Listed(f, Path.GetTempPath()));
 					break;
 			}
 			Steps.Enqueue(f => { Say("DONE", "1"); f.Close(); return true; });

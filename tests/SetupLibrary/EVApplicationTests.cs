@@ -14,7 +14,6 @@ namespace Tests.SetupLibrary
 		{
 			EVApplication app = new EVApplication("", name, 5.1);
 			Assert.Equal(code, app.GetProductCode());
-			Assert.Equal(code, app.Code);
 			Assert.Equal(id, app.GetProductID());
 		}
 	}

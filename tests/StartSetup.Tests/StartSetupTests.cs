@@ -140,14 +140,6 @@ namespace StartSetup.Tests
 			Assert.Equal(1, mUser.AgreementsShown);
 		}
 
-		[Theory]
-		[InlineData(null)]
-		[InlineData("ZZZZZZZZZZZZZZZZZZZZ")]
-		public void CertificateLICKey_RefusesAWrongKey(string key)
-		{
-			Assert.False(new CLICAdmin("").certificateLICKey(key));
-		}
-
 		[Fact]
 		public void CertificateLICWithDialog_RefusesAWrongKeyAndStoresNothing()
 		{

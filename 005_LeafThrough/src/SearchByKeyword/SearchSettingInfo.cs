@@ -78,6 +78,7 @@ namespace LeafThrough.SearchByKeyword {
             mSearchFileTypeList.Add(SearchFileTypeItem.LTB.ToString());
 
             mRsrcMng = inRm;
+            mSearchPlace = mRsrcMng.GetString("LOCAL"); // 既定の検索場所は表示の言語のローカル
 
             mSearchTargetPlaceList.Add(mRsrcMng.GetString("LOCAL"));
 
