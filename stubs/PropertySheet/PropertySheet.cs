@@ -54,7 +54,7 @@ namespace PropertySheet
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(330, form.ClientSize.Height - 36) };
             form.Controls.Add(ok);
             form.AcceptButton = form.CancelButton = ok;
-            Application.Run(form);
+            form.ShowDialog();
             return 0;
         }
 
