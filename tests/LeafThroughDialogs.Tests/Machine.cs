@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using UglyToad.PdfPig.Writer;
 
 namespace LeafThroughDialogs.Tests
 {
@@ -92,27 +93,10 @@ namespace LeafThroughDialogs.Tests
 		/// <summary>PDF (空のページ pages 枚) を作る</summary>
 		public static string Pdf(string path, int pages)
 		{
-			List<string> objs = new List<string> { "<</Type/Catalog/Pages 2 0 R>>", null };
-			string kids = "";
+			PdfDocumentBuilder builder = new PdfDocumentBuilder();
 			for (int i = 0; i < pages; i++)
-			{
-				kids += (i + 3) + " 0 R ";
-				objs.Add("<</Type/Page/Parent 2 0 R/MediaBox[0 0 200 300]>>");
-			}
-			objs[1] = "<</Type/Pages/Kids[" + kids + "]/Count " + pages + ">>";
-			StringBuilder pdf = new StringBuilder("%PDF-1.4\n");
-			List<int> offsets = new List<int>();
-			for (int i = 0; i < objs.Count; i++)
-			{
-				offsets.Add(pdf.Length);
-				pdf.Append(i + 1).Append(" 0 obj\n").Append(objs[i]).Append("\nendobj\n");
-			}
-			int xref = pdf.Length;
-			pdf.Append("xref\n0 ").Append(objs.Count + 1).Append("\n0000000000 65535 f \n");
-			foreach (int offset in offsets)
-				pdf.Append(offset.ToString("D10")).Append(" 00000 n \n");
-			pdf.Append("trailer\n<</Size ").Append(objs.Count + 1).Append("/Root 1 0 R>>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
-			File.WriteAllText(path, pdf.ToString());
+				builder.AddPage(200, 300);
+			File.WriteAllBytes(path, builder.Build());
 			return path;
 		}
 

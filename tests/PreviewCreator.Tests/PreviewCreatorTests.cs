@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using LeafThrough;
 using StartSetup;
+using UglyToad.PdfPig.Writer;
 using Xunit;
 
 namespace PreviewCreator.Tests
@@ -107,26 +108,10 @@ namespace PreviewCreator.Tests
 		/// <summary>白紙のページが pages 枚の PDF</summary>
 		static void WritePdf(string path, int pages)
 		{
-			List<string> objects = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>" };
-			StringBuilder kids = new StringBuilder();
+			PdfDocumentBuilder builder = new PdfDocumentBuilder();
 			for (int i = 0; i < pages; i++)
-				kids.Append(3 + i).Append(" 0 R ");
-			objects.Add("<< /Type /Pages /Kids [" + kids + "] /Count " + pages + " >>");
-			for (int i = 0; i < pages; i++)
-				objects.Add("<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] >>");
-			StringBuilder pdf = new StringBuilder("%PDF-1.4\n");
-			List<int> offsets = new List<int>();
-			for (int i = 0; i < objects.Count; i++)
-			{
-				offsets.Add(pdf.Length);
-				pdf.Append(i + 1).Append(" 0 obj\n").Append(objects[i]).Append("\nendobj\n");
-			}
-			int xref = pdf.Length;
-			pdf.Append("xref\n0 ").Append(objects.Count + 1).Append("\n0000000000 65535 f \n");
-			foreach (int offset in offsets)
-				pdf.Append(offset.ToString("D10")).Append(" 00000 n \n");
-			pdf.Append("trailer\n<< /Size ").Append(objects.Count + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
-			File.WriteAllText(path, pdf.ToString(), Encoding.ASCII);
+				builder.AddPage(612, 792);
+			File.WriteAllBytes(path, builder.Build());
 		}
 
 		static bool WaitFor(Func<bool> condition, int seconds)
