@@ -484,7 +484,12 @@ namespace LeafThrough
             {
                 return path;
             }
-            return Directory.Exists(path) ? Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar) : path;
+            if (!Path.IsPathRooted(path) || !Directory.Exists(path))
+            {
+                return path;    // お気に入りなどのノード名は作業フォルダに同名のフォルダがあってもフォルダではない
+            }
+            string fullPath = Path.GetFullPath(path);
+            return fullPath == Path.GetPathRoot(fullPath) ? fullPath : fullPath.TrimEnd(Path.DirectorySeparatorChar);    // ルート("/"、"C:\")は区切り文字を残す
         }
 
         /// <summary>このプロセスの一時フォルダ(区切り文字で終わる)</summary>
@@ -1189,7 +1194,7 @@ namespace LeafThrough
             string folder = lastSetFolderFiles;
             foreach (string file in files)
             {
-                if (!Directory.Exists(folder))
+                if (!Path.IsPathRooted(folder) || !Directory.Exists(folder))
                 {
                     if (addBookmarkFunc != null)
                     {

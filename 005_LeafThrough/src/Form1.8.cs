@@ -523,7 +523,7 @@ namespace LeafThrough
                     {
                         try
                         {
-                            string destPathName = currentFolder + Path.DirectorySeparatorChar + Path.GetFileName(filename);
+                            string destPathName = Path.Combine(currentFolder, Path.GetFileName(filename));    // ルート "/" に "//" を作らない
 
                             //貼り付け先に同じ名前だったら重複しないパスを作成
                             if (filename.CompareTo(destPathName) == 0)
@@ -535,9 +535,9 @@ namespace LeafThrough
                                 {
                                     cnt++;
                                     //重複回避処理
-                                    NewdestPathName = currentFolder + Path.DirectorySeparatorChar +
+                                    NewdestPathName = Path.Combine(currentFolder,
                                                         Path.GetFileNameWithoutExtension(filename) + "(" + cnt + ")" +
-                                                        Path.GetExtension(filename);
+                                                        Path.GetExtension(filename));
                                 } while (System.IO.File.Exists(NewdestPathName));
 
                                 FileSystem.CopyFile(filename, NewdestPathName, UIOption.AllDialogs, UICancelOption.DoNothing);

@@ -202,17 +202,18 @@ namespace LeafThroughFiles.Tests
 		public void DropOntoAFavoritesFolder_AddsTheDocumentThere_AndItIsKeptAfterARestart()
 		{
 			string doc = Doc("f.png");
-			mLT.Answers.Enqueue(LeafThroughProgram.Accept("Drop-" + mId));
+			// bin/ (作業フォルダ) にある ja フォルダと同じ名前のお気に入りフォルダ
+			mLT.Answers.Enqueue(LeafThroughProgram.Accept("ja"));
 			mLT.RightClickNode(mLT.Field<TreeNode>("favoriteNode"));
 			mLT.Choose("NewFavoriteDir_Menu");
-			mLT.Ui(() => mLT.Tree.SelectedNode = FavoriteNode("Drop-" + mId));
+			mLT.Ui(() => mLT.Tree.SelectedNode = FavoriteNode("ja"));
 			mLT.Ui(() => mLT.Viewer.FastMultiViewerControl_DragDrop(mLT.Viewer,
 				new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { doc }), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy)));
 
 			object bookmark = mLT.Field<object>("bookmark");
 			mLT.Ui(() => bookmark.GetType().GetMethod("saveBookmarkLog").Invoke(bookmark, null));
 			object restarted = Activator.CreateInstance(bookmark.GetType(), mLT.Field<System.Resources.ResourceManager>("rm"));
-			Assert.Equal(new List<string> { doc }, Favorites(restarted, "Drop-" + mId));
+			Assert.Equal(new List<string> { doc }, Favorites(restarted, "ja"));
 		}
 
 		[Fact]

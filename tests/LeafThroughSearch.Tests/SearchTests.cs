@@ -125,6 +125,15 @@ namespace LeafThroughSearch.Tests
 		}
 
 		[Fact]
+		public void Search_InTheRootFolder_SearchesThere()
+		{
+			Dictionary<string, string> seen = Start("search", "/", "zebrafish");
+
+			Assert.Equal("memo.txt|report.pdf|zebrafish-list.txt", seen["RESULTS1"]);
+			Assert.Equal("zebrafish (/)", seen["NODES"]);
+		}
+
+		[Fact]
 		public void SearchNode_BringsItsResultsBackFromTheHistory()
 		{
 			Dictionary<string, string> seen = Start("history", mDocs);

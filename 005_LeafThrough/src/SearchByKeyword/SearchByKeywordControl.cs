@@ -141,7 +141,7 @@ namespace LeafThrough.SearchByKeyword
                     Form1.SetSearchResultFilesToViewer(results, false, false, mSearchSettingInfo.SearchKeyword);
 
                     string keyword = mSearchSettingInfo.SearchKeyword + " (" + mSearchSettingInfo.SearchPlace + ")";
-                    string Place = mSearchSettingInfo.SearchPlace.Substring(0, 2);
+                    string Place = mSearchSettingInfo.SearchPlace.Substring(0, Math.Min(2, mSearchSettingInfo.SearchPlace.Length));    // ルート "/" は 1 文字
                     if (Form1.IsLocalFile(Place))
                     {
                         Place = mRsrcMng.GetString("LOCAL");
