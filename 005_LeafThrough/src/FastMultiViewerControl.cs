@@ -484,12 +484,18 @@ namespace LeafThrough
             {
                 return path;
             }
-            if (!Path.IsPathRooted(path) || !Directory.Exists(path))
+            if (!IsFolder(path))
             {
-                return path;    // お気に入りなどのノード名は作業フォルダに同名のフォルダがあってもフォルダではない
+                return path;
             }
             string fullPath = Path.GetFullPath(path);
             return fullPath == Path.GetPathRoot(fullPath) ? fullPath : fullPath.TrimEnd(Path.DirectorySeparatorChar);    // ルート("/"、"C:\")は区切り文字を残す
+        }
+
+        /// <summary>実際のフォルダか(お気に入りなどのノード名は作業フォルダに同名のフォルダがあってもフォルダではない)</summary>
+        private static bool IsFolder(string path)
+        {
+            return Path.IsPathRooted(path) && Directory.Exists(path);
         }
 
         /// <summary>このプロセスの一時フォルダ(区切り文字で終わる)</summary>
@@ -1194,14 +1200,14 @@ namespace LeafThrough
             string folder = lastSetFolderFiles;
             foreach (string file in files)
             {
-                if (!Path.IsPathRooted(folder) || !Directory.Exists(folder))
+                if (!IsFolder(folder))
                 {
                     if (addBookmarkFunc != null)
                     {
                         addBookmarkFunc(folder, file);
                     }
                 }
-                else if (File.Exists(file) && string.Compare(Path.GetDirectoryName(Path.GetFullPath(file)), Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar), true) != 0)
+                else if (File.Exists(file) && string.Compare(Path.GetDirectoryName(Path.GetFullPath(file)), GetFullPath(folder), true) != 0)
                 {
                     string dest = Path.Combine(folder, Path.GetFileName(file));
                     if (!File.Exists(dest))
