@@ -43,6 +43,7 @@ namespace LTService
                 catch (Exception e)
                 {
                     CSystemLogger.WriteLog(CSystemLogger.loggingTag.ER_NT_ATTENTION, "evDocumentBookview UnInstall", e.Message);
+                    Environment.ExitCode = 1;
                 }
             }
             else
@@ -61,6 +62,7 @@ namespace LTService
                 catch (Exception e)
                 {
                     CSystemLogger.WriteLog(CSystemLogger.loggingTag.ER_NT_ATTENTION, "evDocumentBookview Install", e.Message);
+                    Environment.ExitCode = 1;
                 }
 
             }

@@ -103,6 +103,7 @@ namespace LTService
                 = new Thread(ThreadStopWatchingTask);
             threadInstance.IsBackground = true;
             threadInstance.Start();
+            threadInstance.Join();
 
             EventLog.WriteEntry(String.Format
                 ("OnShutdown: {0}"
@@ -156,6 +157,8 @@ namespace LTService
             catch (Exception ex)
             {
                 CSystemLogger.WriteLog(CSystemLogger.loggingTag.ER_NT_ATTENTION, "evDocumentBookview Service::ThreadStartWatchingTask", ex.Message);
+                // 監視できないまま実行中と見せないよう、サービスを止める
+                Stop();
             }
 
             return;
