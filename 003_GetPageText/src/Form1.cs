@@ -200,7 +200,10 @@ namespace GetPageText
                 ReArrangeText(ref text, ref rects);
                 File.WriteAllText(outputFile + "." + pageNo, text);
 
-                WriteRects(outputFile, pageNo, rects);
+                if (getPageRectsSW)
+                {
+                    WriteRects(outputFile, pageNo, rects);
+                }
             }
         }
 
@@ -227,11 +230,14 @@ namespace GetPageText
             try
             {
                 File.WriteAllText(outputFile + "." + pageNo, "X");
-                using (BinaryWriter sw = new BinaryWriter(new FileStream(outputFile + ".rect." + pageNo, FileMode.Create)))
+                if (pageRectsSW)
                 {
-                    for (int i = 0; i < 4; i++)
+                    using (BinaryWriter sw = new BinaryWriter(new FileStream(outputFile + ".rect." + pageNo, FileMode.Create)))
                     {
-                        sw.Write((short)0);
+                        for (int i = 0; i < 4; i++)
+                        {
+                            sw.Write((short)0);
+                        }
                     }
                 }
             }
@@ -257,7 +263,7 @@ namespace GetPageText
                 if (text[i] != '\r' && text[i] != '\n' && text[i] != '\f' && text[i] != '?' && text[i] != ' ' && text[i] != '\u3000')
                 {
                     int beginInd = i;
-                    int lastInd = i;
+                    int lastInd = text.Length - 1;
                     int ii;
                     for (ii = i + 1; ii < text.Length; ii++)
                     {
@@ -502,6 +508,7 @@ namespace GetPageText
                                     textGroup.RemoveAt(jj);
                                     textGroup.RemoveAt(ii);
                                     textGroup.Insert(ii, margeTg);
+                                    jj--;
                                 }
                             }
                             else
@@ -513,6 +520,7 @@ namespace GetPageText
                                     textGroup.RemoveAt(jj);
                                     textGroup.RemoveAt(ii);
                                     textGroup.Insert(ii, margeTg);
+                                    jj--;
                                 }
                             }
                         }

@@ -98,11 +98,24 @@ namespace Tests.GetPageText
 		public void PageWithoutText_GivesXAndEightZeroBytes()
 		{
 			string outBase = Path.Combine(dir, "out");
-			Run(WritePdf(new string[][] { null }), outBase, "False");
+			Run(WritePdf(new string[][] { null }), outBase, "True");
 
 			Assert.Equal("1", File.ReadAllText(ExitCodeFile));
 			Assert.Equal("X", File.ReadAllText(outBase + ".1"));
 			Assert.Equal(new byte[8], File.ReadAllBytes(outBase + ".rect.1"));
+		}
+
+		[Fact]
+		public void RectsSwitchFalse_WritesTheTextWithoutRects()
+		{
+			string outBase = Path.Combine(dir, "out");
+			Run(WritePdf(new[] { "Hello World" }, null), outBase, "False");
+
+			Assert.Equal("2", File.ReadAllText(ExitCodeFile));
+			Assert.Contains("Hello World", File.ReadAllText(outBase + ".1"));
+			Assert.Equal("X", File.ReadAllText(outBase + ".2"));
+			Assert.False(File.Exists(outBase + ".rect.1"));
+			Assert.False(File.Exists(outBase + ".rect.2"));
 		}
 
 		[Fact]
