@@ -138,7 +138,7 @@ namespace PreviewCreator
 			int year, int month, int day, DateTime now)
 		{
 
-			if(h1 < h2){
+			if(h1 * 60 + m1 < h2 * 60 + m2){
 				DateTime date1 = new DateTime(year,month,day,Convert.ToInt32(h1),
 					Convert.ToInt32(m1),0);
 				DateTime date2 = new DateTime(year,month,day,Convert.ToInt32(h2),
@@ -161,7 +161,7 @@ namespace PreviewCreator
 		//TIME
 		private bool CheckTime(decimal h1, decimal m1, decimal h2, decimal m2, int hour, int minute)
 		{
-			if(h1 <= h2){
+			if(h1 * 60 + m1 <= h2 * 60 + m2){
 				DateTime d1 = new DateTime(2011,1,3,Convert.ToInt32(h1),Convert.ToInt32(m1),0);
 				DateTime d2 = new DateTime(2011,1,3,Convert.ToInt32(h2),Convert.ToInt32(m2),0);
 				DateTime d3 = new DateTime(2011,1,3,hour,minute,0);
@@ -171,7 +171,7 @@ namespace PreviewCreator
 		}
 		private bool CheckBeforeTime(decimal h1, decimal m1, decimal h2, decimal m2, int hour, int minute)
 		{
-			if(h1 > h2){
+			if(h1 * 60 + m1 > h2 * 60 + m2){
 				DateTime d1 = new DateTime(2011,1,3,0,0,0);
 				DateTime d2 = new DateTime(2011,1,3,Convert.ToInt32(h2),Convert.ToInt32(m2),0);
 				DateTime d3 = new DateTime(2011,1,3,hour,minute,0);
@@ -182,7 +182,10 @@ namespace PreviewCreator
 
 		private void button_OK_Click(object sender, System.EventArgs e)
 		{
-			Save();
+			if (Save() == false){
+				MessageBox.Show("バッチ設定を保存できませんでした。", Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
 			Close();
 		}
 
@@ -321,7 +324,7 @@ namespace PreviewCreator
 				wBuf += "|Day2:" + checkBox_Day2.Checked + ":" + numericUpDown_Day2H1.Value + ":" + numericUpDown_Day2M1.Value + ":" + numericUpDown_Day2H2.Value + ":" + numericUpDown_Day2M2.Value + ":" + dateTimePicker_Day2.Value.Year + ":" + dateTimePicker_Day2.Value.Month + ":" + dateTimePicker_Day2.Value.Day ;
 				wBuf += "|Day3:" + checkBox_Day3.Checked + ":" + numericUpDown_Day3H1.Value + ":" + numericUpDown_Day3M1.Value + ":" + numericUpDown_Day3H2.Value + ":" + numericUpDown_Day3M2.Value +	":" + dateTimePicker_Day3.Value.Year + ":" + dateTimePicker_Day3.Value.Month + ":" + dateTimePicker_Day3.Value.Day + "|";
 				mStartSetup.setBatchParams(wBuf);
-				mStartSetup.writeParam();
+				if (mStartSetup.writeParam() == false) return false;
 			}catch{
 				return false;
 			}

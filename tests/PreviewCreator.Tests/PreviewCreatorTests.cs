@@ -205,6 +205,7 @@ namespace PreviewCreator.Tests
 		[InlineData("EveryDay", 0, 23, true)]   // 日をまたぐ時間帯(今の時から翌日の前の時まで)の夜の部分
 		[InlineData("Today", 0, 0, true)]
 		[InlineData("Day1", 0, 0, true)]
+		[InlineData("Day1", 23, 23, false)]     // 前の時の 0 分から 59 分まで: 日をまたぐ時間帯ではない
 		public void IsProcessingTime_AnswersForTheWindowSet(string row, int fromHour, int toHour, bool expected)
 		{
 			StartSetupParam param = Settings(p => { });
