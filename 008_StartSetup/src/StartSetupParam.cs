@@ -103,6 +103,7 @@ namespace StartSetup
 		private const string	NOTES_FOLDER				= "**NOTES_FOLDER:";
 		private const string	BATCH_PARAMS				= "**BATCH_PARAMS:";
 		private const string	LOG_TYPE					= "**LOG_TYPE:";
+		private const int		WRITE_PARAM_RETRY_COUNT		= 3;
 
 		public enum BootType { StandAlone, Viewer, Server ,ContentsViewer, FreeViewer, ContentsViewerLTB,
 			NONE, MODELESS, FROM_WS, SnapShotWiz, LTScreenGet, IndexView, FROMLTB, FROMLTWEB,
@@ -1176,9 +1177,18 @@ namespace StartSetup
 			{
 				foreach(string serverName in previewServerList)
 				{
-					Ping ping = new Ping();
-					PingReply reply = ping.Send(serverName, 500);
-					ping.Dispose();
+					PingReply reply;
+					using (Ping ping = new Ping())
+					{
+						try
+						{
+							reply = ping.Send(serverName, 500);
+						}
+						catch (PingException)
+						{
+							continue;	// 名前の引けないサーバは飛ばして次を調べる
+						}
+					}
 
 					if (reply.Status == IPStatus.Success)
 					{
@@ -1274,6 +1284,12 @@ namespace StartSetup
 		//	StartSetup
 		public bool writeParam()
 		{
+			return writeParam(WRITE_PARAM_RETRY_COUNT);
+		}
+
+		/// <summary>パラメータファイルを書き込む。開けなければ 1 秒おきに inRetryCount 回まで開き直す</summary>
+		private bool writeParam(int inRetryCount)
+		{
 			StreamWriter fs = null;
 
 			//パラメータファイル書込み
@@ -1293,8 +1309,10 @@ namespace StartSetup
 			{
 				if (fs != null)
 					fs.Close();
+				if (inRetryCount <= 0)
+					return false;
 				Thread.Sleep(1000);
-				writeParam();
+				return writeParam(inRetryCount - 1);
 			}
 
 			try
@@ -1506,6 +1524,7 @@ namespace StartSetup
 			{
 				if (fs != null)
 					fs.Close();
+				return false;
 			}
 
 			paramFileAccessTime = DateTime.Now;

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using License;
 using Microsoft.Win32;
 using Xunit;
@@ -103,6 +104,18 @@ namespace StartSetup.Tests
 			Assert.Equal("pass", next.getNotesClientPassword());
 			Assert.Equal(new Rectangle(10, 20, 800, 600), next.WindowsRectangle);
 			Assert.Equal("|EveryDay:True:1:0:5:30|", next.getBatchParams());
+		}
+
+		[Fact]
+		public void WriteParam_ReportsFailure_WhenTheFolderIsGone()
+		{
+			StartSetupParam param = Start();
+			Directory.Delete(Path.GetDirectoryName(param.getParamFilePath()), true);
+
+			Task<bool> write = Task.Run(() => param.writeParam());
+
+			Assert.True(write.Wait(30000), "writeParam did not give up");
+			Assert.False(write.Result);
 		}
 
 		[Fact]
