@@ -16,30 +16,30 @@ namespace LeafThrough
         [DllImport("Shell32.dll", CharSet = CharSet.Unicode)]
         private static extern int SHFileOperation(ref FileOperation.SHFILEOPSTRUCT lpFileOp);
 
-        public void Copy(String from, String to)
+        public bool Copy(String from, String to)
         {
             sfos.wFunc = FOFunc.FO_COPY;
             sfos.pFrom = from + '\0';
             sfos.pTo = to + '\0';
             sfos.hwnd = Process.GetCurrentProcess().MainWindowHandle;
-            SHFileOperation(ref sfos);
+            return SHFileOperation(ref sfos) == 0 && !sfos.fAnyOperationsAborted;   // 失敗や取り消しは false
         }
 
-        public void Move(String from, String to)
+        public bool Move(String from, String to)
         {
             sfos.wFunc = FOFunc.FO_MOVE;
             sfos.pFrom = from + '\0';
             sfos.pTo = to + '\0';
             sfos.hwnd = Process.GetCurrentProcess().MainWindowHandle;
-            SHFileOperation(ref sfos);
+            return SHFileOperation(ref sfos) == 0 && !sfos.fAnyOperationsAborted;   // 失敗や取り消しは false
         }
 
-        public void Delete(String from)
+        public bool Delete(String from)
         {
             sfos.wFunc = FOFunc.FO_DELETE;
             sfos.pFrom = from + '\0';
             sfos.hwnd = Process.GetCurrentProcess().MainWindowHandle;
-            SHFileOperation(ref sfos);
+            return SHFileOperation(ref sfos) == 0 && !sfos.fAnyOperationsAborted;   // 失敗や取り消しは false
         }
 
         #region COM FILEOP
@@ -86,7 +86,7 @@ namespace LeafThrough
             [MarshalAs(UnmanagedType.LPWStr)]
             public String pTo;
             private FOFlags fFlags;
-            private bool fAnyOperationsAborted;
+            public bool fAnyOperationsAborted;
             private IntPtr hNameMappings;
             [MarshalAs(UnmanagedType.LPWStr)]
             private String lpszProgressTitle;

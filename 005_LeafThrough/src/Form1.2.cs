@@ -85,9 +85,9 @@ namespace LeafThrough
                 }
             }
 
-            if (lvProcParams.Count == 0)
+            if (check == 0)
             {
-                return null;
+                return null;    // ヘッダ行で始まらないファイル
             }
 
             int index = 0;
@@ -198,10 +198,22 @@ namespace LeafThrough
                     string processName1 = Path.GetFileNameWithoutExtension(Application.ExecutablePath);
                     if (processName1 == "LeafThroughFV")
                     {
-                        toolStripButtonLink.Visible = true;
-                        if (linkEditAvalable == true)
+                        // ボタンは UI スレッドで表示する (ウィンドウがまだ無ければここで)
+                        MethodInvoker showLinkButtons = delegate
                         {
-                            toolStripButtonLinkEdit.Visible = true;
+                            toolStripButtonLink.Visible = true;
+                            if (linkEditAvalable == true)
+                            {
+                                toolStripButtonLinkEdit.Visible = true;
+                            }
+                        };
+                        if (InvokeRequired)
+                        {
+                            BeginInvoke(showLinkButtons);
+                        }
+                        else
+                        {
+                            showLinkButtons();
                         }
                     }
                     foreach (string path in mapList)
@@ -226,18 +238,20 @@ namespace LeafThrough
             {
                 /* 残存プロセスの kill */
 
-                Process p = new Process();
-                p.StartInfo.FileName = "ProcessFunc.exe";
-                if (winTitle == null)
+                using (Process p = new Process())
                 {
-                    p.StartInfo.Arguments = "KillRemainedProcess " + processName + " " + "null";
+                    p.StartInfo.FileName = "ProcessFunc.exe";
+                    if (winTitle == null)
+                    {
+                        p.StartInfo.Arguments = "KillRemainedProcess " + processName + " " + "null";
+                    }
+                    else
+                    {
+                        p.StartInfo.Arguments = "KillRemainedProcess " + processName + " " + "\"" + winTitle.Replace("\"", "\\\"") + "\"";
+                    }
+                    p.Start();
+                    p.WaitForExit();
                 }
-                else
-                {
-                    p.StartInfo.Arguments = "KillRemainedProcess " + processName + " " + "\"" + winTitle.Replace("\"", "\\\"") + "\"";
-                }
-                p.Start();
-                p.WaitForExit();
             }
             catch (Exception)
             {
@@ -876,7 +890,7 @@ namespace LeafThrough
                 if (inFolderPath.StartsWith(JumpMarker))
                 {
                     // 拡張なので先頭を除去してクリックしたように見せる.
-                    string jumpFolderPath = inFolderPath.TrimStart(JumpMarker.ToCharArray());
+                    string jumpFolderPath = inFolderPath.Substring(JumpMarker.Length);
                     if (jumpFolderPath.StartsWith("\\\\"))
                     {
                         // WebDAV/Notesサーバ向けにフォルダを直接設定する.

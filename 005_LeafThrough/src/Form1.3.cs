@@ -767,6 +767,7 @@ namespace LeafThrough
                         clicDlgSv.textBox1.Size = sizeSvTextBoxSize;
                         clicDlgSv.ActiveControl = clicDlgSv.buttonOK;
                         clicDlgSv.ShowDialog();
+                        clicDlgSv.Dispose();
                         break;
 
                     case StartSetupParam.BootType.BOOT_TYPE_CV_CORE_FUNCTION_ONLY:
@@ -781,6 +782,7 @@ namespace LeafThrough
                         cvCoreFunctionDlg.textBox1.Size = size;
                         cvCoreFunctionDlg.ActiveControl = cvCoreFunctionDlg.buttonOK;
                         cvCoreFunctionDlg.ShowDialog();
+                        cvCoreFunctionDlg.Dispose();
                         break;
 
                     case StartSetupParam.BootType.BOOT_TYPE_LTB:
@@ -795,6 +797,7 @@ namespace LeafThrough
                         cvCoreFunctionDlgLTB.textBox1.Size = sizeLTB;
                         cvCoreFunctionDlgLTB.ActiveControl = cvCoreFunctionDlgLTB.buttonOK;
                         cvCoreFunctionDlgLTB.ShowDialog();
+                        cvCoreFunctionDlgLTB.Dispose();
                         break;
 
                     case StartSetupParam.BootType.BOOT_TYPE_FREE_VIEWER:
@@ -809,6 +812,7 @@ namespace LeafThrough
                         dlgFreeViewer.textBox1.Size = sizeFv;
                         dlgFreeViewer.ActiveControl = dlgFreeViewer.buttonOK;
                         dlgFreeViewer.ShowDialog();
+                        dlgFreeViewer.Dispose();
                         break;
 
                     default:
@@ -826,6 +830,7 @@ namespace LeafThrough
                             dlgAgreementForEvaluateVer.textBox1.Size = size202512;
                             dlgAgreementForEvaluateVer.ActiveControl = dlgAgreementForEvaluateVer.buttonOK;
                             dlgAgreementForEvaluateVer.ShowDialog();
+                            dlgAgreementForEvaluateVer.Dispose();
                         }
                         else
                         {
@@ -844,10 +849,12 @@ namespace LeafThrough
                                 dlgAgreement.textBox1.Text = dlgAgreement.textBox1.Text.Replace("Standalone Version", "Viewer Version");
                             }
                             dlgAgreement.ShowDialog();
+                            dlgAgreement.Dispose();
                         }
                         break;
                 }
             }
+            dlg.Dispose();
         }
 
 		private void toolStripButtonLeftSideBook_Click(object sender, EventArgs e)
@@ -1020,12 +1027,14 @@ namespace LeafThrough
 		{
 			try
 			{
-				Process proc = new Process();
-				proc.StartInfo.FileName = "ProcessFunc.exe";
-				proc.StartInfo.Arguments = "GetWindowProcessCnt " + processName;
-				proc.Start();
-				proc.WaitForExit();
-				return proc.ExitCode;
+				using (Process proc = new Process())
+				{
+					proc.StartInfo.FileName = "ProcessFunc.exe";
+					proc.StartInfo.Arguments = "GetWindowProcessCnt " + processName;
+					proc.Start();
+					proc.WaitForExit();
+					return proc.ExitCode;
+				}
 			}
 			catch
 			{

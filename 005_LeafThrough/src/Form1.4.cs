@@ -128,7 +128,7 @@ namespace LeafThrough
                 serverName = ConvertPreviewData.getServerNameFromUNCPath(srcFilePath);
                 if (!excludeSameServerList.Contains(serverName))
                 {
-                    if (!inPreviewsServer.Contains(serverName.ToUpper()))
+                    if (!inPreviewsServer.Exists(delegate (String s) { return String.Compare(s, serverName, true) == 0; }))
                     {
                         //プレビュー用フォルダ
                         previewFolder = @"\\" + serverName + @"\" + SERVER_PREVIEWFOLDER;
@@ -232,6 +232,7 @@ namespace LeafThrough
             }
             catch
             {
+                Environment.Exit(1);    // 作業フォルダを監視できない
             }
             Environment.Exit(0);
         }
@@ -297,22 +298,26 @@ namespace LeafThrough
         {
             try
             {
-                if (threadCreateImageForDisplayParams != null)
+                // 同時に届いた要求は一つずつ渡す
+                lock (createImageForDisplayCallLockObject)
                 {
-                    while (threadCreateImageForDisplayParams != null)
+                    if (threadCreateImageForDisplayParams != null)
                     {
-                        Thread.Sleep(10);
+                        while (threadCreateImageForDisplayParams != null)
+                        {
+                            Thread.Sleep(10);
+                        }
                     }
+                    if (threadCreateImageForDisplay == null)
+                    {
+                        threadCreateImageForDisplay = new Thread(CreateImageForDisplay);
+                        threadCreateImageForDisplay.Name = "CreateImageForDisplay";
+                        threadCreateImageForDisplay.SetApartmentState(ApartmentState.STA);
+                        threadCreateImageForDisplay.IsBackground = true;
+                        threadCreateImageForDisplay.Start();
+                    }
+                    threadCreateImageForDisplayParams = paramFilePath;
                 }
-                if (threadCreateImageForDisplay == null)
-                {
-                    threadCreateImageForDisplay = new Thread(CreateImageForDisplay);
-                    threadCreateImageForDisplay.Name = "CreateImageForDisplay";
-                    threadCreateImageForDisplay.SetApartmentState(ApartmentState.STA);
-                    threadCreateImageForDisplay.IsBackground = true;
-                    threadCreateImageForDisplay.Start();
-                }
-                threadCreateImageForDisplayParams = paramFilePath;
             }
             catch
             {
@@ -708,7 +713,7 @@ namespace LeafThrough
         private void UpdateToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // セットアッププログラムの場所
-            String exeDir = System.Environment.CurrentDirectory;
+            String exeDir = Application.StartupPath;
             String exePath = exeDir + @"\UpdateDialog.exe";
 
             if (File.Exists(exePath))
@@ -726,7 +731,7 @@ namespace LeafThrough
             DeleteFolder();
 
             // セットアッププログラムの場所
-            String exeDir = System.Environment.CurrentDirectory;
+            String exeDir = Application.StartupPath;
             String exePath = exeDir + @"\UpdateDialog.exe";
 
             if (File.Exists(exePath))
@@ -813,6 +818,10 @@ namespace LeafThrough
                 if (element != null)
                 {
                     int height = element.ScrollRectangle.Height - element.ClientRectangle.Height;
+                    if (height <= 0)
+                    {
+                        return 0;   // スクロールしないページ
+                    }
                     return (int)System.Math.Round((double)element.ScrollTop * 100 / height);
                 }
                 return 0;

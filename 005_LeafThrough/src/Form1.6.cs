@@ -193,7 +193,6 @@ namespace LeafThrough
 								treeView1.SelectedNode = foundNode;
 								count++;
 								flag = true;
-								break;
 
 
 							}
@@ -362,10 +361,10 @@ namespace LeafThrough
 							try {
 								using (StreamReader r = new StreamReader(file.FullName)) {
 									string l = r.ReadLine();
-									while(!l.StartsWith("BASEURL=")){
+									while(!l.StartsWith("BASEURL=") && !l.StartsWith("URL=")){
 										l = r.ReadLine();
 									}
-									string url = l.Substring(8);
+									string url = l.Substring(l.IndexOf('=') + 1);
 									Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(file.FullName);
 									imageList1.Images.Add(icon);
 									int iconIndex = imageList1.Images.Count - 1;
@@ -464,7 +463,7 @@ namespace LeafThrough
 						int iPage2 = path.ToLower().IndexOf("#page=");
 						if(iPage2 > 0)
 						{
-							pageNo = Convert.ToInt32(path.Substring(iPage2 + "#page=".Length));
+							pageNo = Convert.ToInt32(path.Substring(iPage2 + "#page=".Length).Split('&')[0]);
 							path = path.Substring(0, iPage2);
 						}
 						string[] paths = path.Split(new Char[] { '/', '?' }, StringSplitOptions.RemoveEmptyEntries);
@@ -575,7 +574,10 @@ namespace LeafThrough
 					path = tmpobjFSetting["Path"].ToString();
 					break;
 				}
-				target = target.Replace(@"\\" + server + @"\" + share, path);
+				if (path != null)
+				{
+					target = target.Replace(@"\\" + server + @"\" + share, path);
+				}
 			}catch {
 			}
 		}
@@ -918,8 +920,11 @@ namespace LeafThrough
 					this.progressBar1.Visible = false;
 					this.StatusText.Text = "";
 				}
-				catch
+				catch (Exception ex)
 				{
+					this.progressBar1.Visible = false;
+					this.StatusText.Text = "";
+					MessageBox.Show(ex.Message, rm.GetString("ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 		}
@@ -1010,7 +1015,9 @@ namespace LeafThrough
 			{
 				if (i1 > i2)
 				return 1;
+				if (i1 < i2)
 				return -1;
+				return x.CompareTo(y);
 			}else{
 				return x.CompareTo(y);
 			}
@@ -1026,8 +1033,7 @@ namespace LeafThrough
 					return false;
 				}
 			}
-			num = Convert.ToInt32(x.Substring(sameLength));
-			return true;
+			return int.TryParse(x.Substring(sameLength), out num);	// 長すぎる数字は文字で比べる
 		}
 
 	}

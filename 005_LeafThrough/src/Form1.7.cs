@@ -357,32 +357,40 @@ namespace LeafThrough
                             mUserSettingPreviewServersList.Add(ltServer);
                         }
 
-                        if (CONNECT_CHECK_TO_LTSERVER)
+                        // 接続や削除に失敗したサーバはその旨を伝え、残りのサーバを続ける
+                        try
                         {
-                            if (newServer.mIsAdd)
+                            if (CONNECT_CHECK_TO_LTSERVER)
                             {
-                                isConnectable = mRequestToServer.requestToConnectToLTServer(ltServer.mLTServerName, true, ref message);
-                                ltServer.mIsEnableToConnect = isConnectable;
-                                if (!isConnectable)
+                                if (newServer.mIsAdd)
                                 {
-                                    System.Windows.Forms.MessageBox.Show("LTサーバ " + serverName + " に接続出来ませんでした");
+                                    isConnectable = mRequestToServer.requestToConnectToLTServer(ltServer.mLTServerName, true, ref message);
+                                    ltServer.mIsEnableToConnect = isConnectable;
+                                    if (!isConnectable)
+                                    {
+                                        System.Windows.Forms.MessageBox.Show("LTサーバ " + serverName + " に接続出来ませんでした");
+                                    }
+                                }
+                                else
+                                {
+                                    if (ltServer.mIsEnableToConnect)
+                                    {
+                                        mRequestToServer.requestToConnectToLTServer(ltServer.mLTServerName, false, ref message);
+                                    }
+                                    delLTServerFromList(ltServer);
                                 }
                             }
                             else
                             {
-                                if (ltServer.mIsEnableToConnect)
+                                if (!newServer.mIsAdd)
                                 {
-                                    mRequestToServer.requestToConnectToLTServer(ltServer.mLTServerName, false, ref message);
+                                    delLTServerFromList(ltServer);
                                 }
-                                delLTServerFromList(ltServer);
                             }
                         }
-                        else
+                        catch (Exception ex)
                         {
-                            if (!newServer.mIsAdd)
-                            {
-                                delLTServerFromList(ltServer);
-                            }
+                            System.Windows.Forms.MessageBox.Show("LTサーバ " + serverName + ": " + ex.Message);
                         }
                     }
                 }
@@ -452,6 +460,7 @@ namespace LeafThrough
 
             if (rightFile)
             {
+                rightFile = false;
                 if (inUncFilePath.ToUpper().StartsWith(_uncPath.ToUpper()))
                 {
                     if (_uncPath.EndsWith("\\") || inUncFilePath[_uncPath.Length] == '\\')   // "\"終了でなければファイル名が一致しない
@@ -463,7 +472,7 @@ namespace LeafThrough
 
             if (rightFile == true)
             {
-                if ((Preview.IsSupportedFile(inUncFilePath) == false) || (startSetup.getIsVisibleNotSupportedFile() == true))
+                if ((Preview.IsSupportedFile(inUncFilePath) == false) && (startSetup.getIsVisibleNotSupportedFile() == false))
                 {
                     rightFile = false;
                 }
@@ -571,8 +580,9 @@ namespace LeafThrough
 
 
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, rm.GetString("ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -1187,7 +1197,7 @@ namespace LeafThrough
                 }
 
                 //お気に入りフォルダや、そのサブフォルダならば
-                if ((NowSelectedNode.TreeView != null) && (NowSelectedNode.FullPath.StartsWith(rm.GetString("FAVORITE")) == true))
+                if ((NowSelectedNode != null) && (NowSelectedNode.TreeView != null) && (NowSelectedNode.FullPath.StartsWith(rm.GetString("FAVORITE")) == true))
                 {
                     Move_Menu.Enabled = false;
                     Delete_Menu.Enabled = false;

@@ -154,6 +154,7 @@ namespace LeafThrough
         private static bool threadCreateImageForDisplayAborted = false;
         private static bool threadCreateImageForDisplayIsPdf = false;
         private static object createImageForDisplayEndProcLockObject = new object();
+        private static object createImageForDisplayCallLockObject = new object();
 
         private enum ContextMenuOfWebDAVOption
         { 

@@ -67,8 +67,12 @@ namespace LeafThrough
                     Preview.CreatePreviewPluginsSetup();
                     DoArgs(inStartSetup, Environment.GetCommandLineArgs());
                 }
-                catch
-                { }
+                catch (Exception ex)
+                {
+                    // 画像を作れないことを、呼び出し元に終了コードで知らせる
+                    CSystemLogger.WriteLog(CSystemLogger.loggingTag.ER_NT_ATTENTION, "CreateImageForDisplay", ex.Message);
+                    Environment.Exit(1);
+                }
                 return;
             }
 
@@ -226,7 +230,7 @@ namespace LeafThrough
 
         bool IsVistaControlEnable = true;
         int flipSpeed = 20;
-        private string ServerLinkReserveFolderPass = Environment.CurrentDirectory + "\\Server";
+        private string ServerLinkReserveFolderPass = Application.StartupPath + "\\Server";
         ReadAndWriteServerParam.ReadAndWriteServerParam mRAWParam = new ReadAndWriteServerParam.ReadAndWriteServerParam();
         List<TreeNode> nodeHistory = new List<TreeNode>();
         List<TreeNode> nodeBackHistory = new List<TreeNode>();
@@ -236,7 +240,7 @@ namespace LeafThrough
         private int _bScreenMode = -1;
         List<string> mPreviewServerListBoxitems = new List<string>();
         public bool mSearchHistoryClick = true;
-        public string mDirSearchLogDirPath = Directory.GetCurrentDirectory() + "\\.SearchLog";
+        public string mDirSearchLogDirPath = Application.StartupPath + "\\.SearchLog";
         private string folderSelectedHistory = "";
         public void SetUpParamsFromStartSetupParams()
         {
@@ -489,7 +493,13 @@ namespace LeafThrough
                         catch { }
                     }
 
+                    // 後の呼び出しは強調表示の語を消すので、引数で指定された語を戻す
+                    string highLightingText = fastMultiViewerControl1.HighLightingText;
                     DoArgs(inStartSetup, argAddFiles);
+                    if (highLightingText != null)
+                    {
+                        fastMultiViewerControl1.HighLightingText = highLightingText;
+                    }
                     return;
                 }
             }

@@ -30,6 +30,7 @@ namespace LeafThrough
         private List<string> mRequestFiles = null;
         private bool mRequestAddFlag = false;
         private bool mRequestClearListFlag = false;
+        private readonly object mRequestLock = new object();   // mRequestFiles と mRequestAddFlag を守る
 
         //マウスをクリック下indEXの保存
         private MouseEventArgs zoomUpArgs = null;
@@ -45,6 +46,10 @@ namespace LeafThrough
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                mIconImageList.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -160,7 +165,7 @@ namespace LeafThrough
                     if (this.mRequestFiles.Count > 0)
                     {
                         List<string> allFiles = null;
-                        lock (this.mRequestFiles)
+                        lock (mRequestLock)
                         {
                             allFiles = new List<string>(this.mRequestFiles.Count + 1);
                             allFiles.AddRange(this.mRequestFiles);
@@ -195,35 +200,37 @@ namespace LeafThrough
             try
             {
                 //スレッドリクエスト続けれらると画面にやりきれないので
-                mRequestAddFlag = inAddFileFlag;
                 if (inFiles == null || inFiles.Count == 0)
                 {
                     mRequestClearListFlag = true;
+                    inFiles = inFiles ?? new List<string>();
                 }
                 for (int i = 0; i < 10 && this.mRequestClearListFlag; i++)
                 {
                     Thread.Sleep(100);
                 }
-                if (inAddFileFlag)
+                lock (mRequestLock)
                 {
-                    if (this.mRequestFiles != null)
+                    // 表示待ちの置き換え要求に追加するときは、置き換えのまま
+                    mRequestAddFlag = inAddFileFlag && (mRequestAddFlag || mRequestFiles == null || mRequestFiles.Count == 0);
+                    if (inAddFileFlag)
                     {
-                        lock (this.mRequestFiles)
+                        if (this.mRequestFiles != null)
                         {
                             foreach (string fileName in inFiles)
                             {
                                 mRequestFiles.Add(fileName);
                             }
                         }
+                        else
+                        {
+                            mRequestFiles = inFiles;
+                        }
                     }
                     else
                     {
-                        mRequestFiles = inFiles;
+                        mRequestFiles = new List<string>(inFiles);
                     }
-                }
-                else
-                {
-                    mRequestFiles = new List<string>(inFiles);
                 }
                 return true;
             }
@@ -278,7 +285,14 @@ namespace LeafThrough
 
                         foreach (string strfileName in inFiles)
                         {
-                            this.SetFileToList(strfileName);
+                            try
+                            {
+                                this.SetFileToList(strfileName);
+                            }
+                            catch (Exception)
+                            {
+                                // 表示できないパスは飛ばして、残りを表示する
+                            }
                         }
 
                         this.EndUpdate();
@@ -307,7 +321,7 @@ namespace LeafThrough
                 lvItem.ImageIndex = GetIconIndex(inTargetPath, false);
                 string tempStr = inTargetPath.TrimEnd('/');
                 lvItem.Text = Path.GetFileName(tempStr);
-                lvItem.SubItems.Add(inTargetPath.Remove(inTargetPath.IndexOf(lvItem.Text)));
+                lvItem.SubItems.Add(inTargetPath.Remove(inTargetPath.LastIndexOf(lvItem.Text)));
                 lvItem.Tag = inTargetPath;
                 this.Items.Add(lvItem);
                 return;
@@ -530,7 +544,10 @@ namespace LeafThrough
 
                     API.SHGetFileInfo(System.IO.Path.GetExtension(filePath), 0, out shfi, Marshal.SizeOf(typeof(API.SHFILEINFO)), flags);
                 }
-                return System.Drawing.Icon.FromHandle(shfi.hIcon);
+                // FromHandle はハンドルを持たないので、複製を返してシェルのアイコンは破棄する
+                System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(shfi.hIcon).Clone();
+                API.DestroyIcon(shfi.hIcon);
+                return icon;
             }
             catch (Exception)
             {

@@ -1,6 +1,6 @@
 /*
  * 代替: user32.dll のうち LeafThrough が呼ぶ関数 (キーの状態、前面のウィンドウ、
- * ウィンドウのスタイル・スクロール位置・メッセージ)。win32.c と同じく libwin32.so に入る。
+ * ウィンドウのスタイル・スクロール位置・メッセージ、アイコンの破棄)。win32.c と同じく libwin32.so に入る。
  *
  * Mono の Windows フォームのウィンドウは Windows のウィンドウではなく、この関数からは
  * キーボードにも Windows のウィンドウにも届かない。どれも何もしていない機械の答え
@@ -56,4 +56,11 @@ intptr_t SendMessage(void *hWnd, int msg, intptr_t wParam, intptr_t lParam)
 {
 	(void)hWnd, (void)msg, (void)wParam, (void)lParam;
 	return 0;
+}
+
+/* シェルのアイコンは作られない (SHGetFileInfo の hIcon は 0) ので、破棄するものはない */
+int DestroyIcon(void *hIcon)
+{
+	(void)hIcon;
+	return 1;
 }

@@ -118,6 +118,16 @@ namespace LeafThroughDialogs.Tests
 		}
 
 		[Fact]
+		public void Ltf_WithFindText_KeepsTheWordToHighlight()
+		{
+			string ltf = Ltf(Path.Combine(mDir, "set.ltf"), Image("a.png"));
+
+			Run run = mM.Run("Harness.exe", "\"" + ltf + "\" -findtext plan");
+
+			Expect(run, "highlight=plan|True");
+		}
+
+		[Fact]
 		public void HttpLtf_IsDownloaded_AndRelativeClickableMapsComeFromTheSameServer()
 		{
 			string a = Image("a.png"), b = Image("b.png");

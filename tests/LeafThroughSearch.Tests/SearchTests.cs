@@ -134,6 +134,19 @@ namespace LeafThroughSearch.Tests
 		}
 
 		[Fact]
+		public void Search_InAFolder_LeavesOutItsSiblingWithTheSamePrefix()
+		{
+			Directory.CreateDirectory(Path.Combine(mDocs, "sub"));
+			Directory.CreateDirectory(Path.Combine(mDocs, "sub2"));
+			File.WriteAllText(Path.Combine(mDocs, "sub", "in.txt"), "zebrafish\n");
+			File.WriteAllText(Path.Combine(mDocs, "sub2", "next.txt"), "zebrafish\n");
+
+			Dictionary<string, string> seen = Start("search", Path.Combine(mDocs, "sub"), "zebrafish");
+
+			Assert.Equal("in.txt", seen["RESULTS1"]);
+		}
+
+		[Fact]
 		public void SearchNode_BringsItsResultsBackFromTheHistory()
 		{
 			Dictionary<string, string> seen = Start("history", mDocs);

@@ -154,10 +154,11 @@ namespace LeafThroughServers.Tests
 		}
 
 		[Theory]
-		[InlineData("124", null, true, null)]
-		[InlineData("125", null, false, "localhost から応答がありません。")]
-		[InlineData("125", "LTService$", false, null)]
-		public void ConnectRequest_WithoutAnAnsweringServer(string version, string missingShare, bool expected, string message)
+		[InlineData("124", null, true, null, null)]
+		[InlineData("125", null, false, "localhost から応答がありません。", null)]
+		[InlineData("125", "LTService$", false, null, null)]
+		[InlineData("125", null, false, null, "not a response\r\n")]	// 応答ファイルは来たが読めない: 許可されていない
+		public void ConnectRequest_WithoutAnAnsweringServer(string version, string missingShare, bool expected, string message, string answer)
 		{
 			string root = Path.Combine(mMachine.Home, "silent");
 			foreach (string dir in new[] { "LTService$/Request", "LTService$/Response", "LTPreview$/table" })
@@ -168,6 +169,13 @@ namespace LeafThroughServers.Tests
 			unlink("/" + Machine.Server);
 			Assert.Equal(0, symlink(root, "/" + Machine.Server));
 			Environment.CurrentDirectory = mMachine.Home;	// 作業フォルダ .ConnectWork の場所
+			if (answer != null)
+			{
+				// 要求ファイルが届いたら、その名前の応答ファイルを置く
+				FileSystemWatcher watcher = new FileSystemWatcher(Path.Combine(root, "LTService$/Request"));
+				watcher.Created += (sender, e) => File.WriteAllText(Path.Combine(root, "LTService$/Response/Re_" + e.Name), answer);
+				watcher.EnableRaisingEvents = true;
+			}
 
 			string outMessage = null;
 			bool result = new LeafThrough.ConnectToLTServer.ConnectToLTServer().requestToConnectToLTServer(Machine.Server, true, ref outMessage);

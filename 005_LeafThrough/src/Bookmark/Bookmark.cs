@@ -153,30 +153,42 @@ namespace LeafThrough.Bookmark
                 {
                     foreach (FavoriteDirInfo fdi in mFavoriteSubInfoList)
                     {
-                        if (fdi.mFavoriteDirName != null && fdi.mFavoriteDirName.Length > 0)
+                        // 一つのフォルダが書けなくても、残りのフォルダは書く
+                        try
                         {
-                            sFavoriteLogFile = mFavoriteLogDI.FullName + System.IO.Path.DirectorySeparatorChar
-                                + FAVORITE_LOG_NAME_STARTWITH + iCount.ToString() + FAVORITE_LOG_EXTENSION;
-                            iCount++;
-                            sw = new System.IO.StreamWriter(
-                               new System.IO.FileStream(sFavoriteLogFile, FileMode.Create),
-                               System.Text.Encoding.GetEncoding("Shift_JIS"));
+                            if (fdi.mFavoriteDirName != null && fdi.mFavoriteDirName.Length > 0)
+                            {
+                                sFavoriteLogFile = mFavoriteLogDI.FullName + System.IO.Path.DirectorySeparatorChar
+                                    + FAVORITE_LOG_NAME_STARTWITH + iCount.ToString() + FAVORITE_LOG_EXTENSION;
+                                iCount++;
+                                sw = new System.IO.StreamWriter(
+                                   new System.IO.FileStream(sFavoriteLogFile, FileMode.Create),
+                                   System.Text.Encoding.GetEncoding("Shift_JIS"));
 
+                                if (sw != null)
+                                {
+                                    writeString(sw, FAVORITE_DIRNAME_KEY, fdi.mFavoriteDirName);
+
+                                    if (fdi.mFavoriteFileList != null
+                                        && fdi.mFavoriteFileList.Count > 0)
+                                    {
+                                        foreach (string str in fdi.mFavoriteFileList)
+                                        {
+                                            sw.WriteLine(str);
+                                        }
+                                    }
+
+                                    sw.Close();
+                                }
+                            }
+                        }
+                        catch (Exception ex)
+                        {
                             if (sw != null)
                             {
-                                writeString(sw, FAVORITE_DIRNAME_KEY, fdi.mFavoriteDirName);
-
-                                if (fdi.mFavoriteFileList != null
-                                    && fdi.mFavoriteFileList.Count > 0)
-                                {
-                                    foreach (string str in fdi.mFavoriteFileList)
-                                    {
-                                        sw.WriteLine(str);
-                                    }
-                                }
-
                                 sw.Close();
                             }
+                            MessageBox.Show(ex.Message, fdi.mFavoriteDirName);
                         }
                     }
                 }

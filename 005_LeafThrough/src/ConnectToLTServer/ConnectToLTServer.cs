@@ -91,6 +91,11 @@ namespace LeafThrough.ConnectToLTServer
                             outMessage = resFile.MessageAboutDisconnectRequest;
                         }
                     }
+                    else
+                    {
+                        // 応答ファイルが読めなければ許可されていない
+                        retVal = false;
+                    }
                     // コネクス応答ファイルを削除する
                     resFile.deleteResponseFile();
                 }

@@ -121,6 +121,7 @@ namespace LeafThrough.SearchByKeyword
 
 			// Show ProgressBar
 			WDSearchLocalProgressBarStart();
+			th.Join();	// 取り消されたときも、検索スレッドが結果を書き終えるのを待つ
 			return WDSSearchLocalResult;
 		}
 
@@ -266,9 +267,9 @@ namespace LeafThrough.SearchByKeyword
 					return true;
 				}
 				// check path
-				folderPath = folderPath.Replace("\\", "/");
+				folderPath = folderPath.Replace("\\", "/").TrimEnd('/') + "/";	// 同じ名前で始まる隣のフォルダは含めない
 				folderPath = folderPath.ToLower();
-				if (filePath.ToLower().Contains(folderPath))
+				if (filePath.Replace("\\", "/").ToLower().Contains(folderPath))
 				{
 					return true;
 				}
@@ -514,8 +515,8 @@ namespace LeafThrough.SearchByKeyword
 			searchSttDate = searchSttDate.Date.Subtract(tsUTC);
 			searchEndDate = searchEndDate.Date.Subtract(tsUTC);
 
-			retStr = " AND(System.ItemDate >= '" + searchSttDate.ToString("yyyy/MM/dd") + " " + searchSttDate.ToLongTimeString()
-				+ "') AND(System.ItemDate < '" + searchEndDate.ToString("yyyy/MM/dd") + " " + searchEndDate.ToLongTimeString() + "')";
+			retStr = " AND(System.ItemDate >= '" + searchSttDate.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture)
+				+ "') AND(System.ItemDate < '" + searchEndDate.ToString("yyyy/MM/dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "')";
 
 			return retStr;
 		}

@@ -123,7 +123,7 @@ namespace LeafThrough.SearchByKeyword
 
                     List<String> saveAll = results;
 
-                    if (mViewerForm.showPreviewOnly.Checked)
+                    if (mViewerForm.showPreviewOnly.Checked && results != null)
                     {
                         Predicate<string> predicate = new Predicate<string>(mViewerForm.isExistPreviewPredicate);
                         results = results.FindAll(predicate);
@@ -156,7 +156,12 @@ namespace LeafThrough.SearchByKeyword
 
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                // ツリーの選択が読み込まれなくならないよう戻し、失敗を伝える
+                mViewerForm.mSearchHistoryClick = true;
+                MessageBox.Show(ex.Message, "Search Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         public void excecuteSearchNotes()

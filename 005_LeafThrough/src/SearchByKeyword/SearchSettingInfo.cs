@@ -224,6 +224,9 @@ namespace LeafThrough.SearchByKeyword {
             } else if (inFileType == SearchFileTypeItem.XDW.ToString()) {
                 retVal = true;
 
+            } else if (inFileType == SearchFileTypeItem.JPEG2000.ToString()) {
+                retVal = true;
+
             } else if (inFileType == SearchFileTypeItem.LTB.ToString()) {
                 retVal = true;
 
