@@ -1197,7 +1197,7 @@ namespace LeafThrough
                 }
 
                 //お気に入りフォルダや、そのサブフォルダならば
-                if ((NowSelectedNode != null) && (NowSelectedNode.TreeView != null) && (NowSelectedNode.FullPath.StartsWith(rm.GetString("FAVORITE")) == true))
+                if ((NowSelectedNode.TreeView != null) && (NowSelectedNode.FullPath.StartsWith(rm.GetString("FAVORITE")) == true))
                 {
                     Move_Menu.Enabled = false;
                     Delete_Menu.Enabled = false;

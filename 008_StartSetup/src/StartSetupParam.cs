@@ -1188,6 +1188,10 @@ namespace StartSetup
 						{
 							continue;	// 名前の引けないサーバは飛ばして次を調べる
 						}
+						catch (System.Net.Sockets.SocketException)
+						{
+							continue;	// (Mono では名前の引けないことをこの例外で知らせる)
+						}
 					}
 
 					if (reply.Status == IPStatus.Success)

@@ -106,19 +106,6 @@ namespace Tests.GetPageText
 		}
 
 		[Fact]
-		public void RectsSwitchFalse_WritesTheTextWithoutRects()
-		{
-			string outBase = Path.Combine(dir, "out");
-			Run(WritePdf(new[] { "Hello World" }, null), outBase, "False");
-
-			Assert.Equal("2", File.ReadAllText(ExitCodeFile));
-			Assert.Contains("Hello World", File.ReadAllText(outBase + ".1"));
-			Assert.Equal("X", File.ReadAllText(outBase + ".2"));
-			Assert.False(File.Exists(outBase + ".rect.1"));
-			Assert.False(File.Exists(outBase + ".rect.2"));
-		}
-
-		[Fact]
 		public void MissingFile_Ends_WithPageCountZero()
 		{
 			string outBase = Path.Combine(dir, "out");

@@ -121,7 +121,6 @@ namespace LeafThrough.SearchByKeyword
 
 			// Show ProgressBar
 			WDSearchLocalProgressBarStart();
-			th.Join();	// 取り消されたときも、検索スレッドが結果を書き終えるのを待つ
 			return WDSSearchLocalResult;
 		}
 

@@ -201,7 +201,10 @@ namespace LeafThrough.SearchByKeyword
 
                 Form1.SetSearchResultFilesToViewer(results, false, false, mSearchSettingInfo.SearchKeyword);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Search Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         private String SelectedServerFolder()
