@@ -1657,7 +1657,7 @@ namespace StartSetup
 			string rkStr = @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v3.0\Setup";
 			string valueStr = @"InstallSuccess";
 
-			object obj = null;
+			object installSuccess = null;
 
 			try
 			{
@@ -1671,11 +1671,11 @@ namespace StartSetup
 					Environment.Exit(0);
 				}
 
-				obj = rk.GetValue(valueStr);
+				installSuccess = rk.GetValue(valueStr);
 				rk.Close();
 
 				//該当のレジストリの値が正解でなかったらFramework3をインストールさせる
-				if((int)obj != 1)
+				if((int)installSuccess != 1)
 				{
 					InstallFramewok3 installFramewok3 = new InstallFramewok3(mLanguageType);
 					installFramewok3.ShowDialog();
