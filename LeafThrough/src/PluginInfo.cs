@@ -123,13 +123,13 @@ namespace LeafThrough
                 Assembly asm = Assembly.LoadFile(Location);
 
                 // インスタンスを作る
-                IPlugIn idoc = (IPlugIn)asm.CreateInstance(ClassName);
+                IPlugIn plugIn = (IPlugIn)asm.CreateInstance(ClassName);
 
                 // ホストをセットする
-                idoc.Host = host;
+                plugIn.Host = host;
 
                 // 返す
-                return idoc;
+                return plugIn;
             }
             catch
             {
