@@ -419,13 +419,13 @@ namespace LeafThrough
             string ext = inFilePath.Substring(inFilePath.LastIndexOf('.') + 1);
             try
             {
-                Int32 inIndex = -1;
+                Int32 iconIndex = -1;
                 if (ext != null && ext != "" && !IsDirectryFlag) // 拡張子がある場合
                 {
                     Icon ico = null;
-                    inIndex = mIconImageList.Images.IndexOfKey(ext);
+                    iconIndex = mIconImageList.Images.IndexOfKey(ext);
 
-                    if (inIndex < 0)
+                    if (iconIndex < 0)
                     {
                         ico = GetSmallFileIcon(inFilePath);
                         if (ico == null)
@@ -434,14 +434,14 @@ namespace LeafThrough
                         }
 
                         mIconImageList.Images.Add(ext, ico.ToBitmap());
-                        inIndex = mIconImageList.Images.Count - 1;
+                        iconIndex = mIconImageList.Images.Count - 1;
                     }
-                    return inIndex;
+                    return iconIndex;
                 }
                 else if (IsDirectryFlag) // Directryの場合
                 {
-                    inIndex = mIconImageList.Images.IndexOfKey("DirectryIcon");
-                    if (inIndex < 0)
+                    iconIndex = mIconImageList.Images.IndexOfKey("DirectryIcon");
+                    if (iconIndex < 0)
                     {
                         Icon tmp = GetSmallFileIcon(inFilePath);
                         if (tmp == null)
@@ -449,14 +449,14 @@ namespace LeafThrough
                             return 999;
                         }
                         mIconImageList.Images.Add("DirectryIcon", tmp.ToBitmap());
-                        inIndex = mIconImageList.Images.Count - 1;
+                        iconIndex = mIconImageList.Images.Count - 1;
                     }
-                    return inIndex;
+                    return iconIndex;
                 }
                 else // 拡張子がない場合
                 {
-                    inIndex = mIconImageList.Images.IndexOfKey(inFilePath);
-                    if (inIndex < 0)
+                    iconIndex = mIconImageList.Images.IndexOfKey(inFilePath);
+                    if (iconIndex < 0)
                     {
                         Icon tmp = GetSmallFileIcon(inFilePath);
                         if (tmp == null)
@@ -464,10 +464,10 @@ namespace LeafThrough
                             return 999;
                         }
                         mIconImageList.Images.Add(inFilePath, tmp.ToBitmap());
-                        inIndex = mIconImageList.Images.Count - 1;
-                        return inIndex;
+                        iconIndex = mIconImageList.Images.Count - 1;
+                        return iconIndex;
                     }
-                    return inIndex;
+                    return iconIndex;
                 }
             }
             catch (Exception)
@@ -722,14 +722,14 @@ namespace LeafThrough
         {
             if (e != null)
             {
-                ListViewHitTestInfo mInfo = HitTest(e.Location);
+                ListViewHitTestInfo hitInfo = HitTest(e.Location);
                 foreach (ListViewItem item in this.Items)
                 {
                     item.Selected = false;
                 }
-                if (mInfo.Item != null)
+                if (hitInfo.Item != null)
                 {
-                    mInfo.Item.Selected = true;
+                    hitInfo.Item.Selected = true;
                     zoomUpArgs = e;
                     BackColor = Color.FromArgb(FastMultiViewerControl.BkgndColorR,
                         FastMultiViewerControl.BkgndColorG,
