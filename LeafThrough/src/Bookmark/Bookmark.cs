@@ -54,7 +54,7 @@ namespace LeafThrough.Bookmark
 
                 //お気に入り保存ファイル格納ディレクトリの作成
                 //カレントディレクトリの取得
-                sCurDir = Environment.CurrentDirectory.ToString();
+                sCurDir = Environment.CurrentDirectory;
                 //カレントディレクトリ末尾の'\'を削除
                 if (sCurDir.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
                 {
@@ -319,7 +319,7 @@ namespace LeafThrough.Bookmark
                         bRes = readBookmarkLog(fi.FullName, ref sFavoriteDirname, ref listFiles);
                         if (bRes)
                         {
-                            if (fi.Name.ToString() == FAVORITE_TOP_LOG_FILENAME)
+                            if (fi.Name == FAVORITE_TOP_LOG_FILENAME)
                             {
                                 mFavoriteTopInfo.mFavoriteFileList = listFiles;
                             }
