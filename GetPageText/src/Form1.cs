@@ -797,7 +797,7 @@ namespace GetPageText
             process.WaitForExit();
         }
 
-        private void SetRects(int pageNo, Rectangle pageArea, Rectangle viewArea, double areaX, double areaY, double areaW, double areaH, ref short x, ref short y, ref short w, ref short h)
+        private void SetRects(int pageNo, Rectangle pageArea, Rectangle viewArea, double left, double top, double right, double bottom, ref short x, ref short y, ref short w, ref short h)
         {
             try
             {
@@ -808,7 +808,7 @@ namespace GetPageText
                     cacheDocPage = (PDFEditorDocPage)axPDFEditorDocumentView1.Document.Pages[pageNo];
                 }
 
-                Rectangle re = JawsPDFEditorAccessControl.CreateTextAreaFunc(cacheDocPage, pageNo, pageArea, viewArea, areaX, areaY, areaW, areaH);
+                Rectangle re = JawsPDFEditorAccessControl.CreateTextAreaFunc(cacheDocPage, pageNo, pageArea, viewArea, left, top, right, bottom);
 
                 x = (short)re.X;
                 y = (short)re.Y;
