@@ -717,23 +717,23 @@ namespace GetPageText
             }
 
             int nextInd = target + 1;
-            int distances = CalcDistance(textGroup, target, nextInd);
-            if (distances < 0)
+            int minDistance = CalcDistance(textGroup, target, nextInd);
+            if (minDistance < 0)
             {
-                distances = int.MaxValue;
+                minDistance = int.MaxValue;
             }
-            int minX = textGroup[target].minmax[2];
-            if (minX > textGroup[target].minmax[3])
+            int minSize = textGroup[target].minmax[2];
+            if (minSize > textGroup[target].minmax[3])
             {
-                minX = textGroup[target].minmax[3];
+                minSize = textGroup[target].minmax[3];
             }
 
             for (int ii = target + 1; ii < textGroup.Count; ii++)
             {
                 int testDistance = CalcDistance(textGroup, target, ii);
-                if (testDistance >= 0 && testDistance < distances && testDistance < minX)
+                if (testDistance >= 0 && testDistance < minDistance && testDistance < minSize)
                 {
-                    distances = testDistance;
+                    minDistance = testDistance;
                     nextInd = ii;
                 }
             }
