@@ -149,9 +149,9 @@ namespace PreviewCreator
 					Convert.ToInt32(m1),0);
 				DateTime date2 = new DateTime(year,month,day,23,59,59);
 				if(date1 <= now && now <= date2) return true;
-				DateTime date1s = date1.AddDays(1);
-				DateTime date1t = new DateTime(date1s.Year,date1s.Month,date1s.Day,0,0,0);
-				DateTime date2t = new DateTime(date1s.Year,date1s.Month,date1s.Day,Convert.ToInt32(h2),
+				DateTime nextDay = date1.AddDays(1);
+				DateTime date1t = new DateTime(nextDay.Year,nextDay.Month,nextDay.Day,0,0,0);
+				DateTime date2t = new DateTime(nextDay.Year,nextDay.Month,nextDay.Day,Convert.ToInt32(h2),
 					Convert.ToInt32(m2),0);
 				if(date1t <= now && now <= date2t) return true;
 
@@ -164,8 +164,8 @@ namespace PreviewCreator
 			if(h1 * 60 + m1 <= h2 * 60 + m2){
 				DateTime d1 = new DateTime(2011,1,3,Convert.ToInt32(h1),Convert.ToInt32(m1),0);
 				DateTime d2 = new DateTime(2011,1,3,Convert.ToInt32(h2),Convert.ToInt32(m2),0);
-				DateTime d3 = new DateTime(2011,1,3,hour,minute,0);
-				if(d1 <= d3 && d3 <= d2)return true;
+				DateTime current = new DateTime(2011,1,3,hour,minute,0);
+				if(d1 <= current && current <= d2)return true;
 			}else if(hour * 60 + minute >= h1 * 60 + m1) return true;	// 日をまたぐ時間帯の、その日の夜の部分
 			return false;
 		}
@@ -174,8 +174,8 @@ namespace PreviewCreator
 			if(h1 * 60 + m1 > h2 * 60 + m2){
 				DateTime d1 = new DateTime(2011,1,3,0,0,0);
 				DateTime d2 = new DateTime(2011,1,3,Convert.ToInt32(h2),Convert.ToInt32(m2),0);
-				DateTime d3 = new DateTime(2011,1,3,hour,minute,0);
-				if(d1 <= d3 && d3 <= d2)return true;
+				DateTime current = new DateTime(2011,1,3,hour,minute,0);
+				if(d1 <= current && current <= d2)return true;
 			}
 			return false;
 		}
