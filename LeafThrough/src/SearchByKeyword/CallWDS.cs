@@ -852,7 +852,7 @@ namespace LeafThrough.SearchByKeyword
 								}
 							}
 
-							System.Threading.Thread.Sleep(WDSmaxResultsCount);
+							System.Threading.Thread.Sleep(1000);
 							i++;
 							if (i == 30)
 							{
