@@ -180,13 +180,13 @@ namespace LeafThrough.SearchByKeyword
 						try
 						{
 							CSearchManager manager = new CSearchManagerClass();
-							CSearchCatalogManager catalog = ((ISearchManager)manager).GetCatalog("SystemIndex");
-							CSearchQueryHelper queryHelper = ((ISearchCatalogManager)catalog).GetQueryHelper();
+							CSearchCatalogManager catalog = manager.GetCatalog("SystemIndex");
+							CSearchQueryHelper queryHelper = catalog.GetQueryHelper();
 
 							// AQS Restrictions
-							((ISearchQueryHelper)queryHelper).QueryWhereRestrictions = mQueryWhereRestrictions;
+							queryHelper.QueryWhereRestrictions = mQueryWhereRestrictions;
 
-							string sSQL = ((ISearchQueryHelper)queryHelper).GenerateSQLFromUserQuery(fixedSearchKeyword);
+							string sSQL = queryHelper.GenerateSQLFromUserQuery(fixedSearchKeyword);
 
 							OleDbCommand command = new OleDbCommand();
 							command.Connection = connection;

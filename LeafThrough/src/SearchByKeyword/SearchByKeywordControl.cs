@@ -212,7 +212,7 @@ namespace LeafThrough.SearchByKeyword
             String selectedDrive;
             if (Form1.LastSetFolderFiles != null)
             {
-                String path = FastMultiViewerControl.GetFullPath((string)Form1.LastSetFolderFiles);
+                String path = FastMultiViewerControl.GetFullPath(Form1.LastSetFolderFiles);
                 String uncPath = FastMultiViewerPreviewFileName.GetUNCPath(path);
                 if (uncPath.Length > 0)
                 {
@@ -227,7 +227,7 @@ namespace LeafThrough.SearchByKeyword
         {
             if (Form1.LastSetFolderFiles != null)
             {
-                String path = FastMultiViewerControl.GetFullPath((string)Form1.LastSetFolderFiles);
+                String path = FastMultiViewerControl.GetFullPath(Form1.LastSetFolderFiles);
                 String uncPath = FastMultiViewerPreviewFileName.GetUNCPath(path).ToLower();
 
                 if (uncPath.Length > 0)
