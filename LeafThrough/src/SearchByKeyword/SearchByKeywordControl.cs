@@ -66,8 +66,8 @@ namespace LeafThrough.SearchByKeyword
 
                     if (mSearchSettingInfo.SearchPlace == mRsrcMng.GetString("ALL_SERVER_SEARCH"))
                     {
-                        List<String> results2 = new List<String>();
-                        List<String> results3 = null;
+                        List<String> allServerResults = new List<String>();
+                        List<String> serverResults = null;
 
                         if (Preview.PreviewServerLIST == null || Preview.PreviewServerLIST.Count == 0)
                         {
@@ -84,17 +84,17 @@ namespace LeafThrough.SearchByKeyword
                                         mSearchSettingInfo.SearchPlace = serverString;
                                         all = mCallWDS.WDSearchServer(null);
                                         _searchPlace_uncPath = Preview.GetUNCPath(mSearchSettingInfo.SearchPlace);
-                                        results3 = extractRightResults(all);
-                                        if (results3 != null && results3.Count > 0)
+                                        serverResults = extractRightResults(all);
+                                        if (serverResults != null && serverResults.Count > 0)
                                         {
-                                            results2.AddRange(results3);
+                                            allServerResults.AddRange(serverResults);
                                         }
                                     }
                                 }
                                 catch { }
                             }
                         }
-                        results = results2;
+                        results = allServerResults;
                         mSearchSettingInfo.SearchPlace = mRsrcMng.GetString("ALL_SERVER_SEARCH");
                     }
                     else
