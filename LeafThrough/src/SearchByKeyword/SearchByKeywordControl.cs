@@ -11,7 +11,7 @@ namespace LeafThrough.SearchByKeyword
 {
     public class SearchByKeywordControl
     {
-        public String LOCAL = LeafThrough.LT_Resource.Ja_LT_Resource1.UI_ITEM_SPECIFIED_DATE;
+        public String LOCAL = LeafThrough.LT_Resource.Ja_LT_Resource1.LOCAL;
 
         private SearchSettingInfo      mSearchSettingInfo;
 	    private SearchDlg              mSearchDlg;
