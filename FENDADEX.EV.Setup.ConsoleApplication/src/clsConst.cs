@@ -30,27 +30,6 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
         }
 
         /// <summary>
-        /// 処理タイプ定数 (clsMain が使う名前。値は PROC_TYPE と同じ)
-        /// </summary>
-        public enum PROCESS_TYPE
-        {
-            VIRDIR_CREATE = (int)PROC_TYPE.CREATE_VIRDIR,
-            VIRDIR_DELETE = (int)PROC_TYPE.DELETE_VIRDIR,
-            DATABASE = (int)PROC_TYPE.CREATE_DB,
-            INSTALL_INFO_SAVE = (int)PROC_TYPE.CREATE_INSTALLXML,
-            PREFERENCE_ADD = (int)PROC_TYPE.CREATE_PREF_INSTALL_INFO,
-            PREFERENCE_DELETE = (int)PROC_TYPE.DELETE_PREF_INSTALL_INFO,
-            RESULTXML_ADD = (int)PROC_TYPE.CREATE_RESULTXML,
-            EDIT_APPSETTING = (int)PROC_TYPE.EDIT_CONFIG,
-            GET_PREFER = (int)PROC_TYPE.GET_PREFERENCE_INFO,
-            UPDATE_PREFERENCE = (int)PROC_TYPE.UPDATE_PREFERENCE_INFO,
-            REPLACESTRING_IN_FILE = (int)PROC_TYPE.REPLACE_FILE_STRING,
-            DLL_EXE_DIVISION = (int)PROC_TYPE.CALL_DLL,
-            CHECK_PREP_EXISTS = (int)PROC_TYPE.CHECK_PRODUCT_EXISTENCE,
-            CHECK_PRODUCT_EXISTS = (int)PROC_TYPE.CHECK_OSKPRODUCT_EXISTENCE,
-        }
-
-        /// <summary>
         /// SQLServer接続 戻り値
         /// </summary>
         public enum SQLCONNECT_RETURN_VALUE

@@ -46,7 +46,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 				switch(Convert.ToInt32(args[0]))
 				{
 						//DBのスクリプトを実行する
-					case (int)clsConst.PROCESS_TYPE.DATABASE:	//db execute script
+					case (int)clsConst.PROC_TYPE.CREATE_DB:	//db execute script
 						if(args.Length < 7)
 							throw new Exception("パラメーターが不足しています。");
 						string strErrMsg = cls_db.ExecuteQuerySQL(args[2].ToString(), args[3].ToString(), args[4].ToString(), args[5].ToString(), args[6].ToString(), (DatabaseType) Enum.Parse(typeof(DatabaseType), args[1]));
@@ -58,7 +58,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//DB接続情報をxmlファイルに保存する
-					case (int)clsConst.PROCESS_TYPE.INSTALL_INFO_SAVE:
+					case (int)clsConst.PROC_TYPE.CREATE_INSTALLXML:
 						if(args.Length < 2)
 							throw new Exception("パラメーターが不足しています。");
 						string xmlPath = cls_inst.SaveInstallInfo(args[1].ToString());
@@ -67,14 +67,14 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//app.configファイルのappSettings,appSecuritySettingsノードに情報を追加する
-					case (int)clsConst.PROCESS_TYPE.PREFERENCE_ADD:
+					case (int)clsConst.PROC_TYPE.CREATE_PREF_INSTALL_INFO:
 						if(args.Length < 3)
 							throw new Exception("パラメーターが不足しています。");
 						cls_pref.AddInstallInfo(args[1].ToString(), args[2].ToString());
 						
 						cls_ini.EditIni("SetupResult", "Rtn", Convert.ToInt32(clsConst.RETURN_VALUE.SUCCESS).ToString(), iniFilePath);			//戻り値書き込み(処理成功
 						break;
-					case (int)clsConst.PROCESS_TYPE.PREFERENCE_DELETE:
+					case (int)clsConst.PROC_TYPE.DELETE_PREF_INSTALL_INFO:
 						if(args.Length < 2)
 							throw new Exception("パラメーターが不足しています。");
 						cls_pref.DeleteInstallInfo(args[1].ToString());
@@ -82,7 +82,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//データ取り込み結果xmlファイルのエラーコード、エラー内容を更新する
-					case (int)clsConst.PROCESS_TYPE.RESULTXML_ADD:
+					case (int)clsConst.PROC_TYPE.CREATE_RESULTXML:
 						if(args.Length < 4)
 							throw new Exception("パラメーターが不足しています。");
 						cls_result.SaveResultInfo(args[1].ToString(), args[2].ToString(), args[3].ToString());
@@ -90,7 +90,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//app.configのappSettingsノードの内容を更新する
-					case (int)clsConst.PROCESS_TYPE.EDIT_APPSETTING:
+					case (int)clsConst.PROC_TYPE.EDIT_CONFIG:
 						if(args.Length < 6)
 							throw new Exception("パラメーターが不足しています。");
 						cls_config.UpdateNode((clsConst.XML_UPDATE_MODE)Enum.Parse(typeof(clsConst.XML_UPDATE_MODE), args[1]), args[2].ToString(), args[3].ToString(), args[4].ToString(), args[5].ToString());
@@ -98,7 +98,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//仮想ディレクトリを作成
-					case (int)clsConst.PROCESS_TYPE.VIRDIR_CREATE:	//vir directory create
+					case (int)clsConst.PROC_TYPE.CREATE_VIRDIR:	//vir directory create
 						if(args.Length < 8)
 							throw new Exception("パラメーターが不足しています。");
 						if(cls_dir.CreateVirDir(args[1].ToString(), args[2].ToString(), args[3].ToString(), args[4].ToString(), args[5].ToString(), args[6].ToString(), args[7].ToString()))
@@ -108,7 +108,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//仮想ディレクトリを削除
-					case (int)clsConst.PROCESS_TYPE.VIRDIR_DELETE:
+					case (int)clsConst.PROC_TYPE.DELETE_VIRDIR:
 						if(args.Length < 2)
 							throw new Exception("パラメーターが不足しています。");
 						cls_dir.DeleteVirtualDir(args[1].ToString());
@@ -116,7 +116,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//インストール情報を取得（装置名）
-					case (int)clsConst.PROCESS_TYPE.GET_PREFER:
+					case (int)clsConst.PROC_TYPE.GET_PREFERENCE_INFO:
 						if(args.Length < 3)
 							throw new Exception("パラメーターが不足しています。");
 						string retPrefer = cls_pref.GetPreference(args[1].ToString(), args[2].ToString());
@@ -124,7 +124,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						cls_ini.EditIni("SetupResult", "PreferenceValue", retPrefer, iniFilePath);			//インストール情報を書く
 						break;
 						//preference update
-					case (int)clsConst.PROCESS_TYPE.UPDATE_PREFERENCE:
+					case (int)clsConst.PROC_TYPE.UPDATE_PREFERENCE_INFO:
 						if(args.Length < 5)
 							throw new Exception("パラメーターが不足しています。");
 						cls_pref.UpdatePreference(args[1].ToString(), args[2].ToString(), args[3].ToString(), args[4].ToString() == "1");
@@ -132,7 +132,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//ファイル更新(文字列)
-					case (int)clsConst.PROCESS_TYPE.REPLACESTRING_IN_FILE:
+					case (int)clsConst.PROC_TYPE.REPLACE_FILE_STRING:
 						if(args.Length < 4)
 							throw new Exception("パラメーターが不足しています。");
 						cls_file.ReplaceStringInFile(args[1].ToString(), args[2].ToString(), args[3].ToString());
@@ -140,7 +140,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//DLL実行区分
-					case (int)clsConst.PROCESS_TYPE.DLL_EXE_DIVISION:
+					case (int)clsConst.PROC_TYPE.CALL_DLL:
 						if(args.Length < 4)
 							throw new Exception("パラメーターが不足しています。");
 
@@ -154,7 +154,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//ユーザ設定情報の存在チェック
-					case (int)clsConst.PROCESS_TYPE.CHECK_PREP_EXISTS:
+					case (int)clsConst.PROC_TYPE.CHECK_PRODUCT_EXISTENCE:
 						if(args.Length < 4)
 							throw new Exception("パラメーターが不足しています。");
 						bool retProdExist = cls_pref.CheckProductExistence(args[1].ToString(), args[2].ToString(), args[3].ToString());
@@ -163,7 +163,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 						break;
 
 						//プロダクト存在チェック
-					case (int)clsConst.PROCESS_TYPE.CHECK_PRODUCT_EXISTS:
+					case (int)clsConst.PROC_TYPE.CHECK_OSKPRODUCT_EXISTENCE:
 						bool retInstExist = cls_inst.CheckFENDADEXProductExistence();
 						cls_ini.EditIni("SetupResult", "Rtn", Convert.ToInt32(clsConst.RETURN_VALUE.SUCCESS).ToString(), iniFilePath);			//戻り値書き込み(処理成功)
 						cls_ini.EditIni("SetupResult", "ProductExists", retInstExist.ToString(), iniFilePath);			//プロプロダクト存在情報を書く
