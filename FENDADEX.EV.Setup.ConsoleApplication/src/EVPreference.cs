@@ -25,7 +25,7 @@ namespace FENDADEX.EV.Config.Preferences
             switch (store.ToUpper())
             {
                 case "DS=DB":
-                    type = DatabaseType.SQL;
+                    type = DatabaseType.SQLServer;
                     break;
                 case "DS=DB2":
                     type = DatabaseType.DB2;

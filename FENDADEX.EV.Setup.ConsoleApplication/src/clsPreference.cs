@@ -239,7 +239,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
                             xeDatabase = (XmlElement)xnDbs.AppendChild(docInstallInfo.CreateElement("database"));
                             xeDatabase.SetAttribute("name", dbSetting.Name);
                             xeDatabase.SetAttribute("type", ((int)dbSetting.Databases[0].Type).ToString());
-                            if (dbSetting.Databases[0].Type == DatabaseType.SQL)
+                            if (dbSetting.Databases[0].Type == DatabaseType.SQLServer)
                             {
                                 xeDatabase.SetAttribute("instance", dbSetting.Databases[0].Instance);
                             }
@@ -780,7 +780,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
             {
                 switch (db.Type)
                 {
-                    case DatabaseType.SQL:
+                    case DatabaseType.SQLServer:
                     case DatabaseType.DB2:
                         ret = "0";
                         break;
@@ -804,7 +804,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
             {
                 switch (db.Type)
                 {
-                    case DatabaseType.SQL:
+                    case DatabaseType.SQLServer:
                         ret = "System.Data.SqlClient";
                         break;
                     case DatabaseType.DB2:
@@ -830,7 +830,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
             {
                 switch (db.Type)
                 {
-                    case DatabaseType.SQL:
+                    case DatabaseType.SQLServer:
                         ret = "System.Data.SqlClient";
                         break;
                     case DatabaseType.DB2:
@@ -856,7 +856,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
             {
                 switch (db.Type)
                 {
-                    case DatabaseType.SQL:
+                    case DatabaseType.SQLServer:
                         ret = "sqlserver";
                         break;
                     case DatabaseType.DB2:
@@ -882,7 +882,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
             {
                 switch (db.Type)
                 {
-                    case DatabaseType.SQL:
+                    case DatabaseType.SQLServer:
                         // ADO.NET2.0 形式で記述。
                         ret = "server=" + db.Instance + ";database=" + db.Name + ";uid=" + db.UserName + ";pwd=" + db.UserPassword;
                         break;
@@ -913,7 +913,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
             {
                 switch (db.Type)
                 {
-                    case DatabaseType.SQL:
+                    case DatabaseType.SQLServer:
                         ret = "server=" + db.Instance + ";database=" + db.Name + ";uid=" + db.UserName + ";pwd=" + db.UserPassword;
                         break;
                     case DatabaseType.DB2:
@@ -1019,7 +1019,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
                 //接続文字列を生成する
                 AppDatabase prefDB = new AppDatabase();
                 prefDB.Type = (DatabaseType)Enum.Parse(typeof(DatabaseType), xnDB.Attributes["type"].Value);
-                if (prefDB.Type == DatabaseType.SQL)
+                if (prefDB.Type == DatabaseType.SQLServer)
                 {
                     prefDB.Instance = xnDB.Attributes["instance"].Value;
                 }
@@ -1123,7 +1123,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
                         dbSetting.Name = xn1.Attributes["name"].Value;
                         AppDatabase db = new AppDatabase();
                         db.Type = (DatabaseType)Enum.Parse(typeof(DatabaseType), xn1.Attributes["type"].Value);
-                        if (db.Type == DatabaseType.SQL)
+                        if (db.Type == DatabaseType.SQLServer)
                         {
                             db.Instance = xn1.Attributes["instance"].Value;
                         }
@@ -1198,7 +1198,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
             {
                  switch (dbType)
                 {
-                    case DatabaseType.SQL:
+                    case DatabaseType.SQLServer:
                         return "DS=DB,driver={SQL Server};";
                     case DatabaseType.DB2:
                         return "DS=DB2,";

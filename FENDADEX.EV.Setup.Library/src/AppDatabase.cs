@@ -5,7 +5,6 @@ namespace FENDADEX.EV.Setup.Library
     public enum DatabaseType
     {
         SQLServer = 1,
-        SQL = SQLServer,
         DB2 = 2,
         Oracle = 3,
         ActiveDirectory = 4,
