@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.IO;
 
-using FENDADEX.EV.SetupLib;
+using FENDADEX.EV.Setup.Library;
 
 namespace FENDADEX.EV.Setup.ConsoleApplication
 {

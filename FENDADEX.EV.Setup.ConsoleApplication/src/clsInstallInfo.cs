@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Xml;
 
-using FENDADEX.EV.SetupLib;
+using FENDADEX.EV.Setup.Library;
 
 namespace FENDADEX.EV.Setup.ConsoleApplication
 {

@@ -1,6 +1,6 @@
 using System.Xml;
 
-using FENDADEX.EV.SetupLib;
+using FENDADEX.EV.Setup.Library;
 
 namespace FENDADEX.EV.Setup.ConsoleApplication
 {
