@@ -53,7 +53,7 @@ namespace FENDADEX.EV.Setup.Library
             IsParentAppRequisite = false;
             IsOptionInstalled = false;
             IsCustomized = false;
-            SupportedVersion = (double)5.1;
+            SupportedVersion = 5.1;
         }
 
         public EVApplication(string id, string appName, double version)
