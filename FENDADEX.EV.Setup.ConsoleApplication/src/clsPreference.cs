@@ -31,7 +31,7 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
             try
             {
                 //プロダクト名区切り文字をまず調査する（2つ以上の場合は何もしない）
-                int div = -1;//区切り文字なし  0:","で区切られている　1:"|"で区切られている
+                clsConst.SEARCH_CONDITION div = clsConst.SEARCH_CONDITION.NONE;//区切り文字なし  0:","で区切られている　1:"|"で区切られている
                 string[] product = null;
 
                 if (string.IsNullOrEmpty(prefConn)
@@ -40,26 +40,26 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
                     throw new Exception("設定されていない引数があります。");
                 }
 
-                if (productName.IndexOf(',') > -1)
+                if (productName.IndexOf(clsConst.CONDITION_AND) > -1)
                 {
-                    div = 0;
+                    div = clsConst.SEARCH_CONDITION.AND;
                 }
-                else if (productName.IndexOf('|') > -1)
+                else if (productName.IndexOf(clsConst.CONDITION_OR) > -1)
                 {
-                    div = 1;
+                    div = clsConst.SEARCH_CONDITION.OR;
                 }
 
                 //プロダクト名の配列作成
                 switch (div)
                 {
-                    case -1://区切り文字なし
+                    case clsConst.SEARCH_CONDITION.NONE://区切り文字なし
                         product = new string[1] { productName };
                         break;
-                    case 0://","で区切られている
-                        product = productName.Split(',');
+                    case clsConst.SEARCH_CONDITION.AND://","で区切られている
+                        product = productName.Split(clsConst.CONDITION_AND);
                         break;
-                    case 1://"|"で区切られている
-                        product = productName.Split('|');
+                    case clsConst.SEARCH_CONDITION.OR://"|"で区切られている
+                        product = productName.Split(clsConst.CONDITION_OR);
                         break;
                 }
 
@@ -81,14 +81,14 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
                             if (tempApp != null)
                             {
                                 ret = true;
-                                if (div == 1)
+                                if (div == clsConst.SEARCH_CONDITION.OR)
                                 {//"|"区切りの場合はいずれかが存在すれば終了する
                                     break;
                                 }
                             }
                             else
                             {
-                                if (div == 0)
+                                if (div == clsConst.SEARCH_CONDITION.AND)
                                 {
                                     ret = false;
                                     break;
