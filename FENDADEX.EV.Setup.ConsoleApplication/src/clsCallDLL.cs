@@ -17,18 +17,18 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 		/// <summary>
 		/// DLL実行区分（不要なDLLの削除）
 		/// </summary>
-		/// <param name="strClientMakeDate">クライアント作成日</param>
+		/// <param name="clientMakeDate">クライアント作成日</param>
 		/// <param name="strOutputPath">出力先パス</param>
 		/// <param name="strServerInstallerPath">サーバインストールパス</param>
 		/// <returns></returns>
-		public bool CallDLL(DateTime strClientMakeDate, string strOutputPath, string strServerInstallerPath)
+		public bool CallDLL(DateTime clientMakeDate, string strOutputPath, string strServerInstallerPath)
 		{
 			bool exeDLLdivision = true;
 			try
 			{
 				ClientCheck client_check = new ClientCheck();
 				//「不要なDLLの削除」処理を実行
-				int retcode = client_check.SetCheckData(strClientMakeDate, strOutputPath, strServerInstallerPath);
+				int retcode = client_check.SetCheckData(clientMakeDate, strOutputPath, strServerInstallerPath);
 				if(retcode == -1)
 				{
 					//不要なDLLが存在していれば(ここ)に入る

@@ -145,8 +145,8 @@ namespace FENDADEX.EV.Setup.ConsoleApplication
 							throw new Exception("パラメーターが不足しています。");
 
 						string str_Date = args[1];
-						DateTime strClientMakeDate = DateTime.Parse(str_Date);
-						if(cls_call.CallDLL(strClientMakeDate, args[2].ToString(), args[3].ToString()))
+						DateTime clientMakeDate = DateTime.Parse(str_Date);
+						if(cls_call.CallDLL(clientMakeDate, args[2].ToString(), args[3].ToString()))
 							cls_ini.EditIni("SetupResult", "Rtn", Convert.ToInt32(clsConst.RETURN_VALUE.SUCCESS).ToString(), iniFilePath);			//戻り値書き込み(処理成功)
 						else
 							//不要なDLLが含まれる場合のみ
