@@ -159,7 +159,7 @@ namespace LeafThrough
             String retVal = null;
 
             //プレビューフォルダ名の取得
-            String previewFolder = @"\\" + System.Environment.MachineName.ToString() + @"\" + SERVER_PREVIEWFOLDER;
+            String previewFolder = @"\\" + System.Environment.MachineName + @"\" + SERVER_PREVIEWFOLDER;
 
             try
             {

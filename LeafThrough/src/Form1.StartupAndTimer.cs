@@ -449,7 +449,7 @@ namespace LeafThrough
                                 buf += fname;
                                 foreach (TreeNode node in tn)
                                 {
-                                    if (node.FullPath.ToString() == buf)
+                                    if (node.FullPath == buf)
                                     {
                                         node.Expand();
                                         treeView1.SelectedNode = node;
@@ -459,7 +459,7 @@ namespace LeafThrough
                                 }
                                 buf += System.IO.Path.DirectorySeparatorChar;
                             }
-                            if (startSetup.FolderTreeNode.ToString() != buf.Substring(0, buf.Length - 1))
+                            if (startSetup.FolderTreeNode != buf.Substring(0, buf.Length - 1))
                             {
                                 treeView1.SelectedNode = dnMyDrives;
                             }

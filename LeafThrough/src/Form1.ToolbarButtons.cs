@@ -28,7 +28,7 @@ namespace LeafThrough
         /// <param name="e"></param>
         private void toolStripButtonFlipPage_Click(object sender, EventArgs e)
 		{
-			fastMultiViewerControl1.DispMode = (FastMultiViewerControl.DisplayMode)(FastMultiViewerControl.DisplayMode.LINE_UP);
+			fastMultiViewerControl1.DispMode = FastMultiViewerControl.DisplayMode.LINE_UP;
 			SpecifyDispMode(DispSelect.FastMultiViewer, true);
 			SetSelectedMark();
         }
@@ -45,7 +45,7 @@ namespace LeafThrough
 			{
 				return;
 			}
-            fastMultiViewerControl1.DispMode = (FastMultiViewerControl.DisplayMode)FastMultiViewerControl.DisplayMode.BIND_UP;
+            fastMultiViewerControl1.DispMode = FastMultiViewerControl.DisplayMode.BIND_UP;
 			SpecifyDispMode(DispSelect.FastMultiViewer, true);
 			SetSelectedMark();
         }
@@ -58,7 +58,7 @@ namespace LeafThrough
         /// <param name="e"></param>
         private void toolStripButtonArrangePage_Click(object sender, EventArgs e)
 		{
-			fastMultiViewerControl1.DispMode = (FastMultiViewerControl.DisplayMode)(FastMultiViewerControl.DisplayMode.TILE_UP);
+			fastMultiViewerControl1.DispMode = FastMultiViewerControl.DisplayMode.TILE_UP;
 			SpecifyDispMode(DispSelect.FastMultiViewer, true);
 			SetSelectedMark();
 		}
@@ -608,9 +608,9 @@ namespace LeafThrough
                 Process proc;
 
                 // マニュアルフォルダ
-                string manualFolder = Environment.CurrentDirectory.ToString() + System.IO.Path.DirectorySeparatorChar + "manual";
+                string manualFolder = Environment.CurrentDirectory + System.IO.Path.DirectorySeparatorChar + "manual";
 
-                string manualTempFolder = Environment.CurrentDirectory.ToString() + System.IO.Path.DirectorySeparatorChar + ".preview";
+                string manualTempFolder = Environment.CurrentDirectory + System.IO.Path.DirectorySeparatorChar + ".preview";
 
                 DirectoryInfo di = new DirectoryInfo(manualFolder);
                 if (!di.Exists)

@@ -600,7 +600,7 @@ namespace LeafThrough
                             toolStripButtonFileName.PerformClick();
                             break;
                         case "-df"://for call by Server //20120920
-                            mRequestDefaultFolder = Convert.ToString(args[i + 1]);
+                            mRequestDefaultFolder = args[i + 1];
                             break;
                         case "-findtext"://L-Thwru-2.4_クリック禁止
                             if (fastMultiViewerControl1.HighLightingText == null)
