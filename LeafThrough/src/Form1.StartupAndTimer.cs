@@ -65,7 +65,7 @@ namespace LeafThrough
                             switch (line)
                             {
                                 case "%%LeafThrough 1.2":
-                                    check = SEE_MASK_INVOKEIDLIST;
+                                    check = 12;
                                     break;
                             }
                         }
