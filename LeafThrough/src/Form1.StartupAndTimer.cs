@@ -25,7 +25,6 @@ using Microsoft.Win32;
 using LeafThroughPlugIn;
 using LeafThroughPlugIn.Util;
 using LeafThrough.Common;
-using System.Threading;
 using System.Management;
 using LeafThrough.WebDAVIntegration.Solvonix;
 using LeafThrough.SolvonixPlugins;
