@@ -113,26 +113,26 @@ namespace LeafThrough
 
             int dataSize = Convert.ToInt32(item[1]);
 
-            int isNameInfo = 0;
+            int cntNames = 0;
             if (item.Count != dataSize * 2 + 3)
             {
-                isNameInfo = dataSize;
+                cntNames = dataSize;
             }
 
-            int isSpanSide = 0;
+            int cntSides = 0;
             if (item.Count != dataSize * 3 + 3)
             {
-                isSpanSide = dataSize;
+                cntSides = dataSize;
             }
 
             string[] lvProcParams = null;
             if (startSetup.IsMyNameLeafThroughFV() == true)
             {
-                lvProcParams = new string[dataSize * 2 + 1 + isNameInfo * 2 + 1 + isSpanSide * 2];
+                lvProcParams = new string[dataSize * 2 + 1 + cntNames * 2 + 1 + cntSides * 2];
             }
             else
             {
-                lvProcParams = new string[dataSize * 2 + 1 + isNameInfo * 2 + isSpanSide * 2];
+                lvProcParams = new string[dataSize * 2 + 1 + cntNames * 2 + cntSides * 2];
             }
 
             int count = 0;
@@ -148,13 +148,13 @@ namespace LeafThrough
                 lvProcParams[count++] = "-f";
                 lvProcParams[count++] = item[i * 2 + 2];     // ファイル名
 
-                if (isNameInfo > 0)
+                if (cntNames > 0)
                 {
                     lvProcParams[count++] = "-fn";
                     lvProcParams[count++] = item[i + dataSize * 2 + 2];
                 }
 
-                if (isSpanSide > 0)
+                if (cntSides > 0)
                 {
                     lvProcParams[count++] = "-ss";
                     int index = i + dataSize * 3 + 2;
@@ -194,8 +194,8 @@ namespace LeafThrough
                 List<string> mapList = readContainer.GetClikableMapFileList();
                 if (mapList != null)
                 {
-                    string processName1 = Path.GetFileNameWithoutExtension(Application.ExecutablePath);
-                    if (processName1 == "LeafThroughFV")
+                    string processName = Path.GetFileNameWithoutExtension(Application.ExecutablePath);
+                    if (processName == "LeafThroughFV")
                     {
                         // ボタンは UI スレッドで表示する (ウィンドウがまだ無ければここで)
                         MethodInvoker showLinkButtons = delegate
@@ -785,10 +785,10 @@ namespace LeafThrough
                 {
                     fastMultiViewerControl1.RequestReActivateMainWindow = false;
                     IntPtr winHandle = Win32.GetForegroundWindow();
-                    StringBuilder sb2 = new StringBuilder(4096);
-                    if (Win32.GetWindowText(winHandle, sb2, 4096) != 0)
+                    StringBuilder windowText = new StringBuilder(4096);
+                    if (Win32.GetWindowText(winHandle, windowText, 4096) != 0)
                     {
-                        if (sb2.ToString().Contains("WindowsFormsParkingWindow"))
+                        if (windowText.ToString().Contains("WindowsFormsParkingWindow"))
                         {
                             this.Activate();
                         }
@@ -1214,10 +1214,10 @@ namespace LeafThrough
         {
             try
             {
-                int itemEn = e.Y / listBoxInfomation.GetItemHeight(0);
-                if (itemEn < listBoxInfomation.Items.Count)
+                int itemIndex = e.Y / listBoxInfomation.GetItemHeight(0);
+                if (itemIndex < listBoxInfomation.Items.Count)
                 {
-                    string tipStr = (string)listBoxInfomation.Items[itemEn];
+                    string tipStr = (string)listBoxInfomation.Items[itemIndex];
                     if (tipStr.CompareTo(listBoxInfomationTip.GetToolTip(listBoxInfomation)) != 0)
                     {
                         listBoxInfomationTip.SetToolTip(listBoxInfomation, tipStr);
