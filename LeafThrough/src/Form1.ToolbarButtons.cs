@@ -1010,13 +1010,13 @@ namespace LeafThrough
 			{
 				return false;
 			}
-			int cnt1 = GetWindowProcessCnt("LeafThrough");
-			int cnt2 = GetWindowProcessCnt("LeafThroughCV");
-			int cnt3 = GetWindowProcessCnt("LeafThroughFV");
+			int cntLeafThrough = GetWindowProcessCnt("LeafThrough");
+			int cntCV = GetWindowProcessCnt("LeafThroughCV");
+			int cntFV = GetWindowProcessCnt("LeafThroughFV");
 
-			int cnt4 = GetWindowProcessCnt("LeafThroughCV_LTB");
+			int cntCV_LTB = GetWindowProcessCnt("LeafThroughCV_LTB");
 
-			if (cnt1 + cnt2 + cnt3 + cnt4 == 1)
+			if (cntLeafThrough + cntCV + cntFV + cntCV_LTB == 1)
 			{
 				return true;
 			}
@@ -1045,13 +1045,13 @@ namespace LeafThrough
 		public static string getExeFilePath(String inExeName)
 		{
 			string filePath = null;
-			string application_execute_folder = null;
+			string executablePath = null;
 			try
 			{
 				if (inExeName != null)
 				{
-					application_execute_folder = Application.ExecutablePath;
-					FileInfo fInfo = new FileInfo(application_execute_folder);
+					executablePath = Application.ExecutablePath;
+					FileInfo fInfo = new FileInfo(executablePath);
 					filePath = fInfo.DirectoryName + Path.DirectorySeparatorChar + inExeName;
 				}
 			}
@@ -1137,14 +1137,14 @@ namespace LeafThrough
 						if (cntSides > 0)
 						{
 							newargs[idx++] = "-ss";
-							int s = i + cntFiles * 3 + 2;
-							if (contents.Count > s)
+							int sideIndex = i + cntFiles * 3 + 2;
+							if (contents.Count > sideIndex)
 							{
-								if (contents[s] == "1")
+								if (contents[sideIndex] == "1")
 								{
 									newargs[idx++] = "left";
 								}
-								else if (contents[s] == "2")
+								else if (contents[sideIndex] == "2")
 								{
 									newargs[idx++] = "right";
 								}
