@@ -326,7 +326,7 @@ namespace LeafThrough
 
         private void CreateImageForDisplay()
         {
-            FileStream fieldStream = null;
+            FileStream fileStream = null;
             try
             {
                 while (true)
@@ -346,9 +346,9 @@ namespace LeafThrough
                     Thread.ResetAbort();
                     Preview.ClearXPSCacheData();
                     Preview.ClearPDFCacheData();
-                    if (fieldStream != null)
+                    if (fileStream != null)
                     {
-                        fieldStream.Close();
+                        fileStream.Close();
                     }
                     Preview.DeleteTempPDFFromLTB();
                     threadCreateImageForDisplayAborted = true;
@@ -361,7 +361,7 @@ namespace LeafThrough
 
         private void CreateImageForDisplayFunc()
         {
-            FileStream fieldStream = null;
+            FileStream fileStream = null;
             try
             {
                 try
@@ -370,7 +370,7 @@ namespace LeafThrough
                     {
                         try
                         {
-                            fieldStream = File.Open(threadCreateImageForDisplayParams, FileMode.Open, FileAccess.ReadWrite);
+                            fileStream = File.Open(threadCreateImageForDisplayParams, FileMode.Open, FileAccess.ReadWrite);
                             break;
                         }
                         catch
@@ -382,7 +382,7 @@ namespace LeafThrough
                     }
                     DSXObject.DrawToMemoryWithXPSParams pa = new DSXObject.DrawToMemoryWithXPSParams();
                     String highLightingText = null;
-                    if (DSXObject.DrawToMemoryWithXPSParamsRead(ref pa, fieldStream, ref highLightingText))
+                    if (DSXObject.DrawToMemoryWithXPSParamsRead(ref pa, fileStream, ref highLightingText))
                     {
                         if ((pa.left.pageImage != null && pa.left.pageImage.FilePath != null && pa.left.pageImage.FilePath.ToLower().EndsWith(".pdf"))
                             || (pa.right.pageImage != null && pa.right.pageImage.FilePath != null && pa.right.pageImage.FilePath.ToLower().EndsWith(".pdf")))
@@ -421,9 +421,9 @@ namespace LeafThrough
                 catch (Exception)
                 {
                 }
-                fieldStream.Close();
+                fileStream.Close();
                 File.Delete(threadCreateImageForDisplayParams);
-                fieldStream = null;
+                fileStream = null;
             }
             catch
             {
