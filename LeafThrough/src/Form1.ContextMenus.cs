@@ -858,7 +858,7 @@ namespace LeafThrough
         {
             DSXObject item = fastMultiViewerControl1.getSelectedObject();
             string[] file = null;
-            List<string> ab = new List<string>();
+            List<string> newSubDirs = new List<string>();
 
             try
             {
@@ -872,15 +872,15 @@ namespace LeafThrough
                         //お気に入りに追加
 
                         //ブックマーク(お気に入りにドラッグ&ドロップと同じこと)
-                        this.bookmark.bookmarkFile(file[0], ref ab);
-                        if ((ab != null) && (ab.Count > 0))
+                        this.bookmark.bookmarkFile(file[0], ref newSubDirs);
+                        if ((newSubDirs != null) && (newSubDirs.Count > 0))
                         {
-                            foreach (String t_add in ab)
+                            foreach (String t_add in newSubDirs)
                             {
-                                TreeNode aa = new TreeNode(t_add);
-                                aa.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
-                                aa.ImageIndex = (int)ImageIndex.OPEN_FOLDER_MARK;
-                                AddNode(favoriteNode.Nodes, aa);
+                                TreeNode subDirNode = new TreeNode(t_add);
+                                subDirNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                                subDirNode.ImageIndex = (int)ImageIndex.OPEN_FOLDER_MARK;
+                                AddNode(favoriteNode.Nodes, subDirNode);
 
                                 treeView1.Refresh();
                             }	

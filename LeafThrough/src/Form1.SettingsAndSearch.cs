@@ -772,9 +772,9 @@ namespace LeafThrough
         /// <returns></returns>
         private static int ConvertGbtoMb(string Gb)
         {
-            double TempGb = Convert.ToDouble(Gb) * 1000.0;
+            double Mb = Convert.ToDouble(Gb) * 1000.0;
 
-            return (Convert.ToInt32(TempGb));
+            return (Convert.ToInt32(Mb));
         }
 
         private void CancelThreadFunc()

@@ -118,23 +118,23 @@ namespace LeafThrough
 				nodeHistory.RemoveAt(nodeHistory.Count - 1);
 				int count = 0;
 				TreeNode foundNode = null;
-				bool flag = false;
+				bool found = false;
 
-				string[] node =null ;
+				string[] pathParts =null ;
 				DirectoryInfo di = null ;
 				if(inPath.StartsWith(@"Notes\"))
 				{
-					node = inPath.Split(new Char[] { '\\' });
+					pathParts = inPath.Split(new Char[] { '\\' });
 				
 				}else{
 				
 					di = new DirectoryInfo(inPath);
-					node = di.FullName.Split(new Char[] { '\\', Path.DirectorySeparatorChar });
-					if (di.Root.Name.Length == 1) node[0] = di.Root.Name; // ルート "/" (Linux) をドライブとして扱う
+					pathParts = di.FullName.Split(new Char[] { '\\', Path.DirectorySeparatorChar });
+					if (di.Root.Name.Length == 1) pathParts[0] = di.Root.Name; // ルート "/" (Linux) をドライブとして扱う
 				}
 
 				int i = 0;
-				foreach (string key in node)
+				foreach (string key in pathParts)
 				{
 					if (key.Length > 0)
 					{
@@ -147,7 +147,7 @@ namespace LeafThrough
 								retNode = NotesNode;
 								treeView1.SelectedNode = retNode;	
 								count++;
-								flag = true;
+								found = true;
 							}else{
 								foreach (TreeNode dnDrive in dnMyDrives.Nodes)
 								{
@@ -158,7 +158,7 @@ namespace LeafThrough
 										retNode = dnDrive;
 										treeView1.SelectedNode = retNode;
 										count++;
-										flag = true;
+										found = true;
 										break;
 									}
 								}
@@ -167,11 +167,11 @@ namespace LeafThrough
 						}
 						else
 						{
-							if (!flag)
+							if (!found)
 							{
 								break;
 							}
-							flag = false;
+							found = false;
 							foreach (TreeNode dnFolder in retNode.Nodes)
 							{
 								if (dnFolder.Text.ToUpper().CompareTo(key.ToUpper()) == 0)
@@ -179,11 +179,11 @@ namespace LeafThrough
 									foundNode = dnFolder;
 									treeView1.SelectedNode = foundNode;
 									count++;
-									flag = true;
+									found = true;
 									break;
 								}
 							}
-							if (!flag && node[0] == @"Notes")
+							if (!found && pathParts[0] == @"Notes")
 							{
 								//見つからなかったらNotesの時作る
 								TreeNode newNode= new TreeNode(key);
@@ -192,7 +192,7 @@ namespace LeafThrough
 								foundNode = AddNode(retNode.Nodes, newNode);
 								treeView1.SelectedNode = foundNode;
 								count++;
-								flag = true;
+								found = true;
 
 
 							}
@@ -205,7 +205,7 @@ namespace LeafThrough
 				}
 				{
 				
-					if (flag){
+					if (found){
 						if (foundNode != null) {
 							retNode = foundNode;
 						}
@@ -906,8 +906,8 @@ namespace LeafThrough
 					foreach (string FilePath1 in fileList)
 					{
 						DSXObject dsxObject = new DSXObject(FilePath1,null,null);
-						bool b = false;
-						if(dsxObject.ReadThumbnail(999,ref b))
+						bool allRead = false;
+						if(dsxObject.ReadThumbnail(999,ref allRead))
 						{
 							dsxContainer.Add(dsxObject);
 						}
@@ -969,18 +969,18 @@ namespace LeafThrough
 		{
 			try
 			{
-				List<string> fileList1 = new List<string>();
+				List<string> folderFiles = new List<string>();
 				DirectoryInfo di = new DirectoryInfo(folder);
 				FileInfo[] fileinfos = di.GetFiles();
 				foreach (FileInfo fileinfo in fileinfos)
 				{
 					if (Preview.IsSupportedFile(fileinfo.FullName))
 					{
-						fileList1.Add(fileinfo.FullName);
+						folderFiles.Add(fileinfo.FullName);
 					}	
 				}
-				fileList1.Sort(new Comparison<string>(SortFileFunc));
-				foreach (string s in fileList1)
+				folderFiles.Sort(new Comparison<string>(SortFileFunc));
+				foreach (string s in folderFiles)
 				{
 					fileList.Add(s);
 				}
