@@ -84,8 +84,8 @@ namespace LeafThrough
                 mSearchPlace = inPlace;
                 mKeywordList = new List<String>();
                 mServerSearchNode = new TreeNode(inPlace);
-                mServerSearchNode.SelectedImageIndex = 3;
-                mServerSearchNode.ImageIndex = 3;
+                mServerSearchNode.SelectedImageIndex = (int)iconImage.searchFolderClose;
+                mServerSearchNode.ImageIndex = (int)iconImage.searchFolderClose;
             }
         }
 
