@@ -878,7 +878,7 @@ namespace LeafThrough
                             foreach (String t_add in newSubDirs)
                             {
                                 TreeNode subDirNode = new TreeNode(t_add);
-                                subDirNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                                subDirNode.SelectedImageIndex = 12;
                                 subDirNode.ImageIndex = (int)ImageIndex.OPEN_FOLDER_MARK;
                                 AddNode(favoriteNode.Nodes, subDirNode);
 

@@ -17,9 +17,6 @@ namespace LeafThrough
     {
         #region 定数
 
-        /// <summary>ShellExecuteEx の fMask 値 (ツリーの選択中フォルダのイメージ番号としても使われる)</summary>
-        private const int SEE_MASK_INVOKEIDLIST = 0x0000000C;
-
         /// <summary>LeafThrough 本体の実行ファイル名</summary>
         private const string LEAF_THROUGH_EXE = "LeafThrough.exe";
 
@@ -155,25 +152,25 @@ namespace LeafThrough
             desktopNode = new TreeNode(rm.GetString("DESKTOP"));
             desktopNode.Tag = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
             desktopNode.ImageIndex = (int)iconImage.directory;
-            desktopNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+            desktopNode.SelectedImageIndex = 12;
             treeView1.Nodes.Add(desktopNode);
 
             dnMyDrives = new TreeNode(rm.GetString("MY_COMPUTER"));
             dnMyDrives.ImageIndex = (int)iconImage.directory;
-            dnMyDrives.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+            dnMyDrives.SelectedImageIndex = 12;
             desktopNode.Nodes.Add(dnMyDrives);
             AddDrivers(dnMyDrives);
             AddDirectories(desktopNode);
 
             favoriteNode = new TreeNode(rm.GetString("FAVORITE"));
             favoriteNode.ImageIndex = (int)ImageIndex.OPEN_FOLDER_MARK;
-            favoriteNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+            favoriteNode.SelectedImageIndex = 12;
             treeView1.Nodes.Add(favoriteNode);
 
             if (startSetup.getIsEnableWeb())
             {
                 internet.ImageIndex = (int)iconImage.directory;
-                internet.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                internet.SelectedImageIndex = 12;
                 treeView1.Nodes.Add(internet);
             }
 
@@ -181,7 +178,7 @@ namespace LeafThrough
             {
                 specialFiles = new TreeNode(Path.GetFileName(specialFilesList[0].filePath));
                 specialFiles.ImageIndex = (int)iconImage.directory;
-                specialFiles.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                specialFiles.SelectedImageIndex = 12;
                 treeView1.Nodes.Add(specialFiles);
                 // 起動時はフォルダでなく、指定されたファイル (-f, -sf, .ltf) を表示する
                 treeView1.SelectedNode = specialFiles;
@@ -363,7 +360,7 @@ namespace LeafThrough
                 TreeNode driveNode = new TreeNode(name);
                 driveNode.Tag = drive.Name;
                 driveNode.ImageIndex = (int)iconImage.directory;
-                driveNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                driveNode.SelectedImageIndex = 12;
                 AddNode(node.Nodes, driveNode);
             }
         }
@@ -391,7 +388,7 @@ namespace LeafThrough
                     TreeNode dirNode = new TreeNode(dir.Name);
                     dirNode.Tag = dir.FullName;
                     dirNode.ImageIndex = (int)iconImage.directory;
-                    dirNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                    dirNode.SelectedImageIndex = 12;
                     AddNode(node.Nodes, dirNode);
                 }
             }
@@ -466,13 +463,13 @@ namespace LeafThrough
             }
             OutlookNode.Text = "Outlook";
             OutlookNode.ImageIndex = (int)iconImage.directory;
-            OutlookNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+            OutlookNode.SelectedImageIndex = 12;
             OutlookNode.Nodes.Clear();
             foreach (string folder in OutlookStandIn.OutlookProfile.GetMailFolders())
             {
                 TreeNode node = new TreeNode(folder);
                 node.ImageIndex = (int)iconImage.directory;
-                node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                node.SelectedImageIndex = 12;
                 OutlookNode.Nodes.Add(node);
             }
             treeView1.Nodes.Add(OutlookNode);
@@ -492,7 +489,7 @@ namespace LeafThrough
             {
                 NotesNode.Text = "Notes";
                 NotesNode.ImageIndex = (int)iconImage.directory;
-                NotesNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                NotesNode.SelectedImageIndex = 12;
                 treeView1.Nodes.Add(NotesNode);
             }
             AddSecondNotesNode();
@@ -577,7 +574,7 @@ namespace LeafThrough
             {
                 WebDAVServerNode.Text = TopNodeName;
                 WebDAVServerNode.ImageIndex = (int)iconImage.directory;
-                WebDAVServerNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                WebDAVServerNode.SelectedImageIndex = 12;
                 treeView1.Nodes.Add(WebDAVServerNode);
             }
             AddSecondWebDAVServerNode();
@@ -602,7 +599,7 @@ namespace LeafThrough
             {
                 TreeNode node = new TreeNode(account.ServerName);
                 node.ImageIndex = (int)iconImage.directory;
-                node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                node.SelectedImageIndex = 12;
                 node.Tag = account;
                 WebDAVServerNode.Nodes.Add(node);
             }

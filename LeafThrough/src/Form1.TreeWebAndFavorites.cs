@@ -188,7 +188,7 @@ namespace LeafThrough
 								//見つからなかったらNotesの時作る
 								TreeNode newNode= new TreeNode(key);
 								newNode.ImageIndex = (int)iconImage.directory;
-								newNode.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+								newNode.SelectedImageIndex = 12;
 								foundNode = AddNode(retNode.Nodes, newNode);
 								treeView1.SelectedNode = foundNode;
 								count++;
@@ -265,7 +265,7 @@ namespace LeafThrough
 			treeView1.BeginUpdate();
             
 			TreeNode node = new TreeNode(inKeyword);
-			node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+			node.SelectedImageIndex = 12;
 			node.ImageIndex = (int)iconImage.directory;
 			treeView1.SelectedNode = node;
 			
@@ -307,7 +307,7 @@ namespace LeafThrough
 					treeView1.BeginUpdate();
 
 					TreeNode node = new TreeNode(inKeyword);
-					node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+					node.SelectedImageIndex = 12;
 					node.ImageIndex = (int)iconImage.directory;
 					treeView1.SelectedNode = node;
 
@@ -488,7 +488,7 @@ namespace LeafThrough
 							}else if(startSetup.getIsVisibleNotSupportedFile()){
 								//全ての添付アイコンを表示する場合
 								int n = path.LastIndexOf('.');
-								if (n > 0 && n > (path.Length - SEE_MASK_INVOKEIDLIST) && !path.ToLower().EndsWith(".html") && !path.ToLower().EndsWith(".htm")) 
+								if (n > 0 && n > (path.Length - 12) && !path.ToLower().EndsWith(".html") && !path.ToLower().EndsWith(".htm")) 
 								{
 									title = title.Replace("\r\n", "");
 									displayFileList.Add(new DisplayFile(path, pageNo, title));
@@ -826,7 +826,7 @@ namespace LeafThrough
 				if (bookmark.makeFavoriteSubDir(ref DirName) && DirName != null)
 				{
                     TreeNode Node = new TreeNode(DirName);
-                    Node.SelectedImageIndex = SEE_MASK_INVOKEIDLIST;
+                    Node.SelectedImageIndex = 12;
                     Node.ImageIndex = (int)iconImage.directory;
                     AddNode(this.favoriteNode.Nodes, Node);
 					this.treeView1.Refresh();
