@@ -201,19 +201,23 @@ namespace LeafThroughFiles.Tests
 		[Fact]
 		public void DropOntoAFavoritesFolder_AddsTheDocumentThere_AndItIsKeptAfterARestart()
 		{
-			string doc = Doc("f.png");
-			// bin/ (作業フォルダ) にある ja フォルダと同じ名前のお気に入りフォルダ
-			mLT.Answers.Enqueue(LeafThroughProgram.Accept("ja"));
-			mLT.RightClickNode(mLT.Field<TreeNode>("favoriteNode"));
-			mLT.Choose("NewFavoriteDir_Menu");
-			mLT.Ui(() => mLT.Tree.SelectedNode = FavoriteNode("ja"));
-			mLT.Ui(() => mLT.Viewer.FastMultiViewerControl_DragDrop(mLT.Viewer,
-				new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { doc }), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy)));
+			string doc = Doc("f.png"), more = Doc("g.png");
+			// bin/ (作業フォルダ) にある ja フォルダと同じ名前のお気に入りフォルダと、名前の末尾がそれと同じフォルダ
+			foreach (string[] folderAndDoc in new[] { new[] { "ja", doc }, new[] { "More-ja", more } })
+			{
+				mLT.Answers.Enqueue(LeafThroughProgram.Accept(folderAndDoc[0]));
+				mLT.RightClickNode(mLT.Field<TreeNode>("favoriteNode"));
+				mLT.Choose("NewFavoriteDir_Menu");
+				mLT.Ui(() => mLT.Tree.SelectedNode = FavoriteNode(folderAndDoc[0]));
+				mLT.Ui(() => mLT.Viewer.FastMultiViewerControl_DragDrop(mLT.Viewer,
+					new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { folderAndDoc[1] }), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.Copy)));
+			}
 
 			object bookmark = mLT.Field<object>("bookmark");
 			mLT.Ui(() => bookmark.GetType().GetMethod("saveBookmarkLog").Invoke(bookmark, null));
 			object restarted = Activator.CreateInstance(bookmark.GetType(), mLT.Field<System.Resources.ResourceManager>("rm"));
 			Assert.Equal(new List<string> { doc }, Favorites(restarted, "ja"));
+			Assert.Equal(new List<string> { more }, Favorites(restarted, "More-ja"));
 		}
 
 		[Fact]
