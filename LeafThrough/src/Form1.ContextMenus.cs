@@ -949,7 +949,7 @@ namespace LeafThrough
                 foreach (Bookmark.Bookmark.FavoriteDirInfo info in threadForm1.bookmark.getFavoritSubDirInfo())
                 {
 
-                    if (folder == info.mFavoriteDirName || folder.EndsWith("\\" + info.mFavoriteDirName))
+                    if (folder == info.mFavoriteDirName)
                     {
                         bool accept = true;
                         foreach (string name in info.mFavoriteFileList)

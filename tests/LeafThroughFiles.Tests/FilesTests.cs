@@ -187,7 +187,7 @@ namespace LeafThroughFiles.Tests
 			mLT.Choose("NewFavoriteDir_Menu");
 			TreeNode node = FavoriteNode("Ltf-" + mId);
 			foreach (string doc in docs) // ビューアのお気に入りフォルダへのドロップ
-				mLT.Ui(() => Form1.AddBookmark(node.FullPath, doc));
+				mLT.Ui(() => Form1.AddBookmark(node.Text, doc));
 
 			mLT.RightClickNode(node);
 			mLT.Answers.Enqueue(LeafThroughProgram.Accept(ltf));
